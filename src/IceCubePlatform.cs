@@ -1,0 +1,51 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves the platform up with the water, using the same speed and delay as the WaterRising object
+/// so both stay level.
+/// </summary>
+public class IceCubePlatform : MonoBehaviour {
+	private float timePassed = 0;           //Zmienna przechowuj¹ca up³yw czasu od pocz¹tku gry.
+
+	private float risingSpeed = 1.0f;		//Zmienna przechowuj¹ca prêdkoœæ podnoszenia
+	private float timeTillStart = 5.0f;		//Zmienna przechowuj¹ca czas, po którym zacznie wzrastaæ poziom wody(Najlepiej aby by³ równy czasowi animacji prulania wody).
+
+	private ControlBasics gameControl; 		//Skrypt zarz¹dcy
+	private WaterRising water;				//Zmienna wskazuj¹ca na skrypt "WaterRising".
+
+	/// <summary>
+	/// Inicjalizacja skryptu (wykonana tylko raz na razu).
+	/// </summary>
+	void Start () {
+		GameObject temp = GameObject.FindWithTag ("gameControl"); //Dostêp do skrptu "gameControl"
+		gameControl = temp.GetComponent (typeof(ControlBasics)) as ControlBasics;
+		
+		GameObject temp2 = GameObject.FindWithTag("WaterRising");  //Dostêp do objektu typu "WaterRising".
+		water = temp2.GetComponent(typeof(WaterRising)) as WaterRising; //Zmienna water wskazuje na obiekt typu "WaterRising".
+		// Speed and delay are copied once at start, so later changes on the water object are not
+		// followed.
+		risingSpeed = water.risingSpeed;  //Przepisanie wartoœci prêdkoœci podnoszenia œcian.
+		timeTillStart = water.timeTillStart;	//Przepisanie wartoœci, po którym zacznie wzrastaæ poziom wody.
+	}
+	
+	/// <summary>
+	/// Sprawdzanie czy zaszy³y coœ zmiany (wykonywane raz na klatkê).
+	/// </summary>
+	void Update(){
+		if(gameControl.gameState == 0 && !gameControl.isPaused && water.isRising){ //Je¿eli skrypt "gameControl" wskazuje na trwaj¹c¹ grê...
+      			
+			timePassed += Time.deltaTime;
+			// Clamping timePassed keeps the float from growing without bound once rising has
+			// begun.
+			if(timePassed >= timeTillStart){
+				transform.Translate(new Vector3(0, risingSpeed*Time.deltaTime, 0));
+				timePassed = timeTillStart;
+			} 
+		
+			// Zeroing velocity every frame stops physics from pushing the platform off its
+			// scripted path.
+			rigidbody.velocity = new Vector3(0, 0, 0); //Zerowanie prêdkoœci.
+      	
+		}
+	}
+}

@@ -1,0 +1,66 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows a tutorial picture once per tutorialName, and removes it on a touch after about one
+/// second.
+/// </summary>
+public class TutorialScreen : MonoBehaviour {
+	
+	public string tutorialName = "tutorial";
+
+	public Texture loadedTexture;
+	public GUITexture loadedGuiTexture;
+	public GUIText loadedGuiText;
+	public GUITexture guiTextBg;
+	
+	private ControlBasics gameControl;
+	private float counterTime;
+	// Use this for initialization
+	void Start () {
+		GameObject GC = GameObject.FindWithTag("gameControl");
+		gameControl = (ControlBasics)GC.GetComponent(typeof(ControlBasics));
+		
+		
+		// An unset key reads as 0, so the tutorial shows until some other code stores a nonzero
+		// value. Nothing here writes it.
+		if (PlayerPrefs.GetInt("tutorial " + tutorialName) == 0){
+						loadedGuiTexture.texture = loadedTexture;
+						loadedGuiTexture.enabled = true;
+						
+						gameControl.isTutorialShown = true;
+						//Add the texts
+						loadedGuiText.text = tutorialName + "\nTouch the screen to continue";
+						guiTextBg.enabled = true;
+				}else{
+						//the tutorial was shown already
+						loadedGuiTexture.enabled = false;
+						loadedGuiText.enabled = false;
+						guiTextBg.enabled = false;
+				}
+		
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// Adds the fixed timestep rather than the frame time, so the one-second delay counts
+		// frames times the fixed step.
+		counterTime += Time.fixedDeltaTime;
+		if (gameControl.isTutorialShown){
+			if (Input.GetMouseButton(0)){
+				if (counterTime > 1){
+					loadedGuiTexture.enabled = false;
+					loadedGuiText.enabled = false;
+					gameControl.isTutorialShown = false;
+					
+					guiTextBg.enabled = false;
+					
+					Destroy(loadedGuiTexture);
+					Destroy(loadedGuiText);
+					Destroy(gameObject);
+				}
+			}
+		}
+		
+	}
+}
