@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Scoreloop.CoreSocial.Api.Model;
+using Scoreloop.CoreSocial.API.Model;
 
 /// <summary>
 /// Builds level and episode lists from the bundled "LevelsModel" resource and merges in progress

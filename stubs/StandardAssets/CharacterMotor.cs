@@ -1,0 +1,70 @@
+// Stand-in for the engine's standard-asset character motor (not that asset): a small working motor
+// that ControlScript, EnemyAI2, PushableObject and DestructableObject drive. Each fixed step the
+// horizontal velocity follows inputMoveDirection, a jump starts from the ground, gravity pulls an
+// airborne body down, the transform moves, and a short downward raycast decides grounded.
+using UnityEngine;
+
+public class CharacterMotor : MonoBehaviour
+{
+	public class CharacterMotorMovement
+	{
+		public float maxForwardSpeed = 3f;
+		public float maxGroundAcceleration = 30f;
+		public float maxAirAcceleration = 20f;
+		public float gravity = 10f;
+		public float maxFallSpeed = 20f;
+		public Vector3 velocity;
+		public Vector3 frameVelocity;
+	}
+
+	public class CharacterMotorJumping
+	{
+		public bool enabled = true;
+		public float baseHeight = 1f;
+		public bool jumping;
+	}
+
+	public class CharacterMotorSliding
+	{
+		public bool enabled = true;
+	}
+
+	public CharacterMotorMovement movement = new CharacterMotorMovement ();
+	public CharacterMotorJumping jumping = new CharacterMotorJumping ();
+	public CharacterMotorSliding sliding = new CharacterMotorSliding ();
+	public bool grounded;
+	public Vector3 inputMoveDirection = Vector3.zero;
+	public bool inputJump;
+
+	void FixedUpdate ()
+	{
+		float dt = Time.fixedDeltaTime;
+		Vector3 v = movement.velocity;
+		float target = inputMoveDirection.x * movement.maxForwardSpeed;
+		float step = (grounded ? movement.maxGroundAcceleration : movement.maxAirAcceleration) * dt;
+		v.x += Mathf.Clamp (target - v.x, -step, step);
+		if (grounded && inputJump && jumping.enabled) {
+			v.y = Mathf.Sqrt (2 * jumping.baseHeight * movement.gravity);
+			jumping.jumping = true;
+			grounded = false;
+		}
+		if (!grounded)
+			v.y = Mathf.Max (v.y - movement.gravity * dt, -movement.maxFallSpeed);
+		transform.position += v * dt;
+		movement.velocity = v;
+		if (v.y > 0) {
+			grounded = false;
+			return;
+		}
+		float half = collider != null ? collider.size.y * transform.localScale.y / 2 : 1f;
+		RaycastHit hit;
+		if (Physics.Raycast (transform.position, Vector3.down, out hit, half + 0.05f) && !hit.collider.isTrigger) {
+			transform.position = new Vector3 (transform.position.x, hit.point.y + half, transform.position.z);
+			movement.velocity = new Vector3 (v.x, 0, v.z);
+			grounded = true;
+			jumping.jumping = false;
+		} else {
+			grounded = false;
+		}
+	}
+}
