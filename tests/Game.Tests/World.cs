@@ -22,6 +22,7 @@ public abstract class World
 		ControlBasics.episodeName = string.Empty;
 		ControlBasics.unlockedEpisodes.Clear ();
 		ControlBasics.touchingScreen = false;
+		ControlBasics.soundOnOff = ControlBasics.musicOnOff = ControlBasics.vibrateOnOff = 1;
 		OnlineScoresController.instance = null;
 	}
 
