@@ -54,8 +54,8 @@ namespace UnityEngine
 
 		public static void Reset ()
 		{
-			foreach (GameObject go in scene)
-				go.destroyed = true;
+			foreach (GameObject go in scene.ToArray ())
+				DestroyTree (go);
 			scene.Clear ();
 			pendingDestroy.Clear ();
 			pendingLevel = null;
