@@ -21,5 +21,8 @@ public static class Program
 		Engine.Tap (play.transform.position.x * Screen.width, play.transform.position.y * Screen.height);
 		Console.WriteLine ("Clicks played: " + Engine.clipsPlayed.FindAll (c => c.name == "click").Count);
 		Console.WriteLine ("Scene: " + Application.loadedLevelName);
+		Engine.Frames (5);
+		LevelSelection selection = (LevelSelection)UnityEngine.Object.FindObjectOfType (typeof(LevelSelection));
+		Console.WriteLine (selection.episodeNameText.text + ": " + selection.levels.Count + " levels, selected " + selection.selectedLevelName.text + " (" + selection.selectedLevelScore.text + ")");
 	}
 }
