@@ -553,9 +553,8 @@ public class LevelSelection : MonoBehaviour
 				ControlBasics.PlaySound(menuSwisch);
 			}
 			
-			// Capacity, not Count, bounds this check, and the +2 also hides the arrow for the
-			// second-to-last cave.
-			if (((currentEpisode+2)<episodesList.Capacity)&&(episodesList[currentEpisode+1].unlocked))
+			// The arrow shows while a next cave exists and is unlocked.
+			if (((currentEpisode+1)<episodesList.Count)&&(episodesList[currentEpisode+1].unlocked))
 			{
 				buttonNextEpisode.guiTexture.enabled = true;
 				buttonNextEpisodeOff.guiTexture.enabled = false;

@@ -21,8 +21,7 @@ public class TutorialScreen : MonoBehaviour {
 		gameControl = (ControlBasics)GC.GetComponent(typeof(ControlBasics));
 		
 		
-		// An unset key reads as 0, so the tutorial shows until some other code stores a nonzero
-		// value. Nothing here writes it.
+		// An unset key reads as 0, so the tutorial shows until it has been dismissed once.
 		if (PlayerPrefs.GetInt("tutorial " + tutorialName) == 0){
 						loadedGuiTexture.texture = loadedTexture;
 						loadedGuiTexture.enabled = true;
@@ -54,7 +53,7 @@ public class TutorialScreen : MonoBehaviour {
 					gameControl.isTutorialShown = false;
 					
 					guiTextBg.enabled = false;
-					
+					PlayerPrefs.SetInt("tutorial " + tutorialName, 1);
 					Destroy(loadedGuiTexture);
 					Destroy(loadedGuiText);
 					Destroy(gameObject);

@@ -111,7 +111,7 @@ public static class Scenes
 		buttons.twitterImage = Image ("twitter", 0.65f, 0.07f, 0.08f, 0.1f);
 		buttons.facebookImage = Image ("facebook", 0.65f, 0.07f, 0.08f, 0.1f);
 		buttons.ofImage = Image ("account", 0.65f, 0.07f, 0.08f, 0.1f);
-		buttons.helpButtonImage = Image ("help", 0.75f, 0.07f, 0.08f, 0.1f);
+		buttons.helpButtonImage = Image ("help", 0.85f, 0.07f, 0.08f, 0.1f);
 		buttons.backButtonImage = Image ("back", 0.95f, 0.95f, 0.08f, 0.1f);
 
 		LevelSelection selection = new GameObject ("levelSelection").AddComponent<LevelSelection> ();

@@ -14,12 +14,6 @@ public class DemoLevelSelectionTests : World
 		return (LevelSelection)Object.FindObjectOfType (typeof(LevelSelection));
 	}
 
-	/// <summary>Presses on the row of the cave's level at this index and releases there.</summary>
-	static void TapRow (LevelSelection selection, int index)
-	{
-		Engine.Tap (0.15f * Screen.width, (0.1f + index * selection.verticalSize + 0.02f) * Screen.height);
-	}
-
 	[Fact]
 	public void ALevelPastTheDemoShowsTheUpsellInsteadOfPlay ()
 	{

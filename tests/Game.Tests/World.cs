@@ -74,4 +74,31 @@ public abstract class World
 		Vector3 p = element.transform.position;
 		Engine.Tap (p.x * Screen.width, p.y * Screen.height);
 	}
+
+	/// <summary>Presses on the level selection row at this index and releases there.</summary>
+	protected static void TapRow (LevelSelection selection, int index)
+	{
+		Engine.Tap (0.15f * Screen.width, (0.1f + index * selection.verticalSize + 0.02f) * Screen.height);
+	}
+
+	/// <summary>A press here, a move there on the next frame and a release on the one after.</summary>
+	protected static void Drag (float fromX, float fromY, float toX, float toY)
+	{
+		Engine.Press (fromX, fromY);
+		Engine.Frame ();
+		Engine.MoveMouse (toX, toY);
+		Engine.Frame ();
+		Engine.Release ();
+		Engine.Frame ();
+	}
+
+	/// <summary>A GameObject with this component, as a child of parent at a local position.</summary>
+	protected static T Child<T> (GameObject parent, string name, float x, float y) where T : Component
+	{
+		GameObject go = new GameObject (name);
+		go.transform.parent = parent.transform;
+		go.transform.localPosition = new Vector3 (x, y, 0);
+		go.transform.localScale = new Vector3 (0.1f, 0.1f, 1);
+		return go.AddComponent<T> ();
+	}
 }
