@@ -7,6 +7,16 @@ using UnityEngine;
 /// </summary>
 public static class Scenes
 {
+	static readonly Dictionary<string, AudioClip> clips = new Dictionary<string, AudioClip> ();
+
+	/// <summary>A sound asset: every scene that names it gets the same clip.</summary>
+	public static AudioClip Clip (string name)
+	{
+		if (!clips.ContainsKey (name))
+			clips [name] = new AudioClip { name = name };
+		return clips [name];
+	}
+
 	public static void Register ()
 	{
 		Engine.RegisterScene ("mainmenu", MainMenu);
@@ -43,7 +53,7 @@ public static class Scenes
 		enabler.fullVersionAndroidAddress = "market://details?id=example.game.full";
 		GameObject go = new GameObject ("gameControl") { tag = "gameControl" };
 		ControlBasics control = go.AddComponent<ControlBasics> ();
-		control.audioClick = new AudioClip { name = "click" };
+		control.audioClick = Clip ("click");
 		control.loadingBg = Image ("loadingBg", 0.5f, 0.5f, 1, 1);
 		control.loadingText = Text ("loadingText", 0.5f, 0.5f, "Loading...");
 		new GameObject ("camera") { tag = "MainCamera" }.AddComponent<Camera> ();
@@ -57,7 +67,7 @@ public static class Scenes
 		player.AddComponent<AudioSource> ();
 		player.AddComponent<MusicPlayerSingleton> ();
 		MusicManager music = new GameObject ("music").AddComponent<MusicManager> ();
-		music.newMusic = new AudioClip { name = clip };
+		music.newMusic = Clip (clip);
 		return music;
 	}
 
@@ -67,7 +77,7 @@ public static class Scenes
 		new GameObject ("online").AddComponent<OnlineScoresController> ();
 		Music ("menu music");
 		MainMenu menu = new GameObject ("mainMenu").AddComponent<MainMenu> ();
-		menu.audioClick = new AudioClip { name = "click" };
+		menu.audioClick = Clip ("click");
 		menu.playText = Image ("play", 0.5f, 0.45f, 0.33f, 0.2f);
 		menu.gearOnImage = Image ("gearOn", 0.07f, 0.07f, 0.1f, 0.12f);
 		menu.gearOffImage = Image ("gearOff", 0.07f, 0.07f, 0.1f, 0.12f);
@@ -92,7 +102,7 @@ public static class Scenes
 		tapJoy.pointsCounter = Text ("points", 0.9f, 0.6f, string.Empty);
 		Music ("menu music");
 		LevelSelectionButtons buttons = new GameObject ("menuButtons").AddComponent<LevelSelectionButtons> ();
-		buttons.audioClick = new AudioClip { name = "click" };
+		buttons.audioClick = Clip ("click");
 		buttons.gearOnImage = Image ("gearOn", 0.45f, 0.07f, 0.08f, 0.1f);
 		buttons.gearOffImage = Image ("gearOff", 0.45f, 0.07f, 0.08f, 0.1f);
 		buttons.soundOnImage = Image ("soundOn", 0.45f, 0.07f, 0.08f, 0.1f);
@@ -116,8 +126,8 @@ public static class Scenes
 
 		LevelSelection selection = new GameObject ("levelSelection").AddComponent<LevelSelection> ();
 		selection.menuButtons = buttons;
-		selection.menuSwisch = new AudioClip { name = "swisch" };
-		selection.menuCrush = new AudioClip { name = "crush" };
+		selection.menuSwisch = Clip ("swisch");
+		selection.menuCrush = Clip ("crush");
 		selection.caveTextures = new List<Texture> { new Texture { name = "cave0" }, new Texture { name = "cave1" } };
 		selection.episodeNameText = Text ("episodeName", 0.5f, 0.95f, string.Empty);
 		selection.selectedLevelName = Text ("levelName", 0.72f, 0.6f, string.Empty);
