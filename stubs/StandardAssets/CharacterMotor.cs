@@ -58,8 +58,9 @@ public class CharacterMotor : MonoBehaviour
 		}
 		float half = collider != null ? collider.size.y * transform.localScale.y / 2 : 1f;
 		RaycastHit hit;
-		if (Physics.Raycast (transform.position, Vector3.down, out hit, half + 0.05f) && !hit.collider.isTrigger) {
-			transform.position = new Vector3 (transform.position.x, hit.point.y + half, transform.position.z);
+		if (Physics.Raycast (transform.position, Vector3.down, out hit, half + 0.06f) && !hit.collider.isTrigger) {
+			// Rests a skin's width above the ground, as a character controller does.
+			transform.position = new Vector3 (transform.position.x, hit.point.y + half + 0.01f, transform.position.z);
 			movement.velocity = new Vector3 (v.x, 0, v.z);
 			grounded = true;
 			jumping.jumping = false;
