@@ -27,7 +27,6 @@ namespace UnityEngine
 	{
 		public Texture texture;
 		public Rect pixelInset;
-		public Color color = new Color (0.5f, 0.5f, 0.5f, 0.5f);
 
 		internal override Rect Inset { get { return pixelInset; } }
 
@@ -37,7 +36,6 @@ namespace UnityEngine
 	public class GUIText : GUIElement
 	{
 		public string text = string.Empty;
-		public Material material = new Material ();
 
 		public override GUIText guiText { get { return this; } }
 	}
@@ -48,10 +46,6 @@ namespace UnityEngine
 	}
 
 	public class Texture : Object
-	{
-	}
-
-	public class Texture2D : Texture
 	{
 	}
 
@@ -92,7 +86,6 @@ namespace UnityEngine
 	{
 		public Vector2 mainTextureOffset;
 		public Vector2 mainTextureScale = new Vector2 (1, 1);
-		public Color color = Color.white;
 
 		public void SetTextureOffset (string propertyName, Vector2 offset)
 		{
@@ -114,12 +107,8 @@ namespace UnityEngine
 		internal override void Reset ()
 		{
 			base.Reset ();
-			material = new Material { mainTextureOffset = material.mainTextureOffset, mainTextureScale = material.mainTextureScale, color = material.color };
+			material = new Material { mainTextureOffset = material.mainTextureOffset, mainTextureScale = material.mainTextureScale };
 		}
-	}
-
-	public class MeshRenderer : Renderer
-	{
 	}
 
 	// Play and CrossFade set the current clip; PlayQueued waits until the current one is stopped.
@@ -134,13 +123,6 @@ namespace UnityEngine
 			current = string.Empty;
 		}
 
-		public bool isPlaying { get { return current != string.Empty; } }
-
-		public bool Play ()
-		{
-			return true;
-		}
-
 		public bool Play (string animation)
 		{
 			current = animation;
@@ -149,11 +131,6 @@ namespace UnityEngine
 		}
 
 		public void CrossFade (string animation)
-		{
-			Play (animation);
-		}
-
-		public void CrossFade (string animation, float fadeLength)
 		{
 			Play (animation);
 		}
@@ -187,8 +164,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool mute;
-		public bool loop;
-		public float volume = 1;
 		public bool isPlaying;
 
 		public void Play ()
@@ -201,12 +176,6 @@ namespace UnityEngine
 		public void Stop ()
 		{
 			isPlaying = false;
-		}
-
-		public void PlayOneShot (AudioClip clip)
-		{
-			if (!mute)
-				Engine.clipsPlayed.Add (clip);
 		}
 
 		public static void PlayClipAtPoint (AudioClip clip, Vector3 position)

@@ -102,7 +102,6 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
 			Time.realtimeSinceStartup += Time.fixedDeltaTime;
-			Time.frameCount++;
 			Input.ClearEdges ();
 		}
 
@@ -268,14 +267,12 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		public static float realtimeSinceStartup;
 		public static float timeSinceLevelLoad;
-		public static int frameCount;
 
 		internal static void Reset ()
 		{
 			time = fixedTime = realtimeSinceStartup = timeSinceLevelLoad = 0;
 			deltaTime = fixedDeltaTime = 0.02f;
 			timeScale = 1;
-			frameCount = 0;
 		}
 	}
 
@@ -388,29 +385,14 @@ namespace UnityEngine
 			return Get (key, 0);
 		}
 
-		public static int GetInt (string key, int defaultValue)
-		{
-			return Get (key, defaultValue);
-		}
-
 		public static float GetFloat (string key)
 		{
 			return Get (key, 0f);
 		}
 
-		public static float GetFloat (string key, float defaultValue)
-		{
-			return Get (key, defaultValue);
-		}
-
 		public static string GetString (string key)
 		{
 			return Get (key, string.Empty);
-		}
-
-		public static string GetString (string key, string defaultValue)
-		{
-			return Get (key, defaultValue);
 		}
 
 		public static void SetInt (string key, int value)
@@ -428,19 +410,11 @@ namespace UnityEngine
 			values [key] = value;
 		}
 
-		public static bool HasKey (string key)
-		{
-			return values.ContainsKey (key);
-		}
-
 		public static void DeleteAll ()
 		{
 			values.Clear ();
 		}
 
-		public static void Save ()
-		{
-		}
 	}
 
 	public static class Resources
@@ -468,22 +442,10 @@ namespace UnityEngine
 			Log (message);
 		}
 
-		public static void LogError (object message)
-		{
-			Log (message);
-		}
-
 		public static void DrawRay (Vector3 start, Vector3 dir)
 		{
 		}
 
-		public static void DrawRay (Vector3 start, Vector3 dir, Color color)
-		{
-		}
-
-		public static void DrawLine (Vector3 start, Vector3 end)
-		{
-		}
 	}
 
 	public static class Gizmos

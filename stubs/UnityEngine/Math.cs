@@ -14,34 +14,12 @@ namespace UnityEngine
 			this.y = y;
 		}
 
-		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y); } }
 
-		public static Vector2 zero { get { return new Vector2 (0, 0); } }
 
-		public static Vector2 operator + (Vector2 a, Vector2 b)
-		{
-			return new Vector2 (a.x + b.x, a.y + b.y);
-		}
 
-		public static Vector2 operator - (Vector2 a, Vector2 b)
-		{
-			return new Vector2 (a.x - b.x, a.y - b.y);
-		}
 
-		public static Vector2 operator * (Vector2 a, float d)
-		{
-			return new Vector2 (a.x * d, a.y * d);
-		}
 
-		public static implicit operator Vector3 (Vector2 v)
-		{
-			return new Vector3 (v.x, v.y, 0);
-		}
 
-		public static implicit operator Vector2 (Vector3 v)
-		{
-			return new Vector2 (v.x, v.y);
-		}
 
 		public override string ToString ()
 		{
@@ -60,9 +38,6 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public Vector3 (float x, float y) : this (x, y, 0)
-		{
-		}
 
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 
@@ -78,7 +53,6 @@ namespace UnityEngine
 
 		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
 
-		public static Vector3 back { get { return new Vector3 (0, 0, -1); } }
 
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 
@@ -118,23 +92,8 @@ namespace UnityEngine
 			return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}
 
-		public static float Distance (Vector3 a, Vector3 b)
-		{
-			return (a - b).magnitude;
-		}
 
-		public static Vector3 Lerp (Vector3 a, Vector3 b, float t)
-		{
-			t = Mathf.Clamp01 (t);
-			return a + (b - a) * t;
-		}
 
-		public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDistanceDelta)
-		{
-			Vector3 d = target - current;
-			float m = d.magnitude;
-			return m <= maxDistanceDelta || m == 0 ? target : current + d / m * maxDistanceDelta;
-		}
 
 		public static Vector3 operator + (Vector3 a, Vector3 b)
 		{
@@ -220,10 +179,6 @@ namespace UnityEngine
 			return AngleAxis (e.y, Vector3.up) * AngleAxis (e.x, Vector3.right) * AngleAxis (e.z, Vector3.forward);
 		}
 
-		public static Quaternion Euler (float x, float y, float z)
-		{
-			return Euler (new Vector3 (x, y, z));
-		}
 
 		public Vector3 eulerAngles {
 			get {
@@ -297,22 +252,8 @@ namespace UnityEngine
 			return new Quaternion ((f.x + r.z) / n, (f.y + u.z) / n, n / 4, (r.y - u.x) / n);
 		}
 
-		public static Quaternion LookRotation (Vector3 forward)
-		{
-			return LookRotation (forward, Vector3.up);
-		}
 
-		public static Quaternion Slerp (Quaternion a, Quaternion b, float t)
-		{
-			return Lerp (a, b, t);
-		}
 
-		public static Quaternion Lerp (Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01 (t);
-			float sign = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w < 0 ? -1 : 1;
-			return Normalize (new Quaternion (a.x + (sign * b.x - a.x) * t, a.y + (sign * b.y - a.y) * t, a.z + (sign * b.z - a.z) * t, a.w + (sign * b.w - a.w) * t));
-		}
 
 		static Quaternion Normalize (Quaternion q)
 		{
@@ -372,11 +313,6 @@ namespace UnityEngine
 			return r;
 		}
 
-		public Vector3 MultiplyPoint (Vector3 v)
-		{
-			Vector3 r = MultiplyVector (v);
-			return new Vector3 (r.x + this [0, 3], r.y + this [1, 3], r.z + this [2, 3]);
-		}
 	}
 
 	public static class Mathf
@@ -391,10 +327,6 @@ namespace UnityEngine
 			return Math.Abs (f);
 		}
 
-		public static int Abs (int i)
-		{
-			return Math.Abs (i);
-		}
 
 		public static float Sin (float f)
 		{
@@ -416,50 +348,21 @@ namespace UnityEngine
 			return a < b ? a : b;
 		}
 
-		public static int Min (int a, int b)
-		{
-			return a < b ? a : b;
-		}
 
 		public static float Max (float a, float b)
 		{
 			return a > b ? a : b;
 		}
 
-		public static int Max (int a, int b)
-		{
-			return a > b ? a : b;
-		}
 
 		public static float Clamp (float v, float min, float max)
 		{
 			return v < min ? min : v > max ? max : v;
 		}
 
-		public static int Clamp (int v, int min, int max)
-		{
-			return v < min ? min : v > max ? max : v;
-		}
 
-		public static float Clamp01 (float v)
-		{
-			return Clamp (v, 0, 1);
-		}
 
-		public static float Lerp (float a, float b, float t)
-		{
-			return a + (b - a) * Clamp01 (t);
-		}
 
-		public static int RoundToInt (float f)
-		{
-			return (int)Math.Round (f);
-		}
-
-		public static float Sign (float f)
-		{
-			return f >= 0 ? 1 : -1;
-		}
 
 		public static float SmoothDamp (float current, float target, ref float currentVelocity, float smoothTime)
 		{
@@ -508,7 +411,6 @@ namespace UnityEngine
 			return min + (float)source.NextDouble () * (max - min);
 		}
 
-		public static float value { get { return (float)source.NextDouble (); } }
 	}
 
 	public struct Rect
@@ -550,10 +452,6 @@ namespace UnityEngine
 
 		public Vector3 direction { get { return dir; } set { dir = value.normalized; } }
 
-		public Vector3 GetPoint (float distance)
-		{
-			return origin + dir * distance;
-		}
 	}
 
 	public struct RaycastHit
@@ -565,25 +463,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.rigidbody; } }
 	}
 
-	public struct Color
-	{
-		public float r, g, b, a;
-
-		public Color (float r, float g, float b, float a)
-		{
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = a;
-		}
-
-		public Color (float r, float g, float b) : this (r, g, b, 1)
-		{
-		}
-
-		public static Color white { get { return new Color (1, 1, 1); } }
-	}
 }

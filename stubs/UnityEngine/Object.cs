@@ -87,11 +87,6 @@ namespace UnityEngine
 				Engine.pendingDestroy.Add (obj);
 		}
 
-		public static void Destroy (Object obj, float delay)
-		{
-			Destroy (obj);
-		}
-
 		public static void DontDestroyOnLoad (Object obj)
 		{
 			GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
@@ -119,10 +114,6 @@ namespace UnityEngine
 		public bool active = true;
 		Transform ownTransform;
 
-		public GameObject () : this ("New Game Object")
-		{
-		}
-
 		public GameObject (string name)
 		{
 			this.name = name;
@@ -131,8 +122,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return ownTransform; } }
-
-		public GameObject gameObject { get { return this; } }
 
 		public void SetActiveRecursively (bool state)
 		{
@@ -217,11 +206,6 @@ namespace UnityEngine
 		public Animation animation { get { return GetComponent<Animation> (); } }
 
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter> (); } }
-
-		public bool CompareTag (string tag)
-		{
-			return this.tag == tag;
-		}
 
 		public static GameObject FindWithTag (string tag)
 		{
@@ -431,13 +415,9 @@ namespace UnityEngine
 			}
 		}
 
-		public static void print (object message)
-		{
-			Debug.Log (message);
-		}
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
@@ -465,13 +445,6 @@ namespace UnityEngine
 				value.children.Add (this);
 		}
 
-		public int childCount { get { return children.Count; } }
-
-		public IEnumerator GetEnumerator ()
-		{
-			return children.ToArray ().GetEnumerator ();
-		}
-
 		public Vector3 position {
 			get { return parentTransform == null ? localPosition : parentTransform.TransformPoint (localPosition); }
 			set { localPosition = parentTransform == null ? value : parentTransform.InverseTransformPoint (value); }
@@ -485,11 +458,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles {
 			get { return rotation.eulerAngles; }
 			set { rotation = Quaternion.Euler (value); }
-		}
-
-		public Vector3 localEulerAngles {
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler (value); }
 		}
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
@@ -523,24 +491,9 @@ namespace UnityEngine
 			return rotation * direction;
 		}
 
-		public Vector3 TransformDirection (float x, float y, float z)
-		{
-			return rotation * new Vector3 (x, y, z);
-		}
-
-		public Vector3 InverseTransformDirection (Vector3 direction)
-		{
-			return Quaternion.Inverse (rotation) * direction;
-		}
-
 		public void Translate (Vector3 translation)
 		{
 			position += rotation * translation;
-		}
-
-		public void Translate (Vector3 translation, Space relativeTo)
-		{
-			position += relativeTo == Space.World ? translation : rotation * translation;
 		}
 
 		public void Translate (float x, float y, float z)
@@ -548,22 +501,9 @@ namespace UnityEngine
 			Translate (new Vector3 (x, y, z));
 		}
 
-		public void Translate (float x, float y, float z, Space relativeTo)
-		{
-			Translate (new Vector3 (x, y, z), relativeTo);
-		}
-
 		public void Rotate (Vector3 eulerAngles)
 		{
 			localRotation = localRotation * Quaternion.Euler (eulerAngles);
-		}
-
-		public void Rotate (Vector3 eulerAngles, Space relativeTo)
-		{
-			if (relativeTo == Space.World)
-				rotation = Quaternion.Euler (eulerAngles) * rotation;
-			else
-				Rotate (eulerAngles);
 		}
 
 		public void Rotate (float x, float y, float z)
@@ -571,31 +511,11 @@ namespace UnityEngine
 			Rotate (new Vector3 (x, y, z));
 		}
 
-		public void Rotate (float x, float y, float z, Space relativeTo)
-		{
-			Rotate (new Vector3 (x, y, z), relativeTo);
-		}
-
-		public void Rotate (Vector3 axis, float angle)
-		{
-			localRotation = localRotation * Quaternion.AngleAxis (angle, axis);
-		}
-
 		public void LookAt (Vector3 worldPosition)
 		{
 			rotation = Quaternion.LookRotation (worldPosition - position, Vector3.up);
 		}
 
-		public void LookAt (Transform target)
-		{
-			LookAt (target.position);
-		}
-	}
-
-	public enum Space
-	{
-		World,
-		Self
 	}
 
 	[AttributeUsage (AttributeTargets.Class, AllowMultiple = true)]

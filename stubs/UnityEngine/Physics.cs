@@ -26,10 +26,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class BoxCollider : Collider
-	{
-	}
-
 	public enum ForceMode
 	{
 		Force,
@@ -56,11 +52,6 @@ namespace UnityEngine
 			velocity += Change (force, mode);
 		}
 
-		public void AddForce (float x, float y, float z)
-		{
-			AddForce (new Vector3 (x, y, z));
-		}
-
 		public void AddRelativeForce (Vector3 force)
 		{
 			AddRelativeForce (force, ForceMode.Force);
@@ -69,11 +60,6 @@ namespace UnityEngine
 		public void AddRelativeForce (Vector3 force, ForceMode mode)
 		{
 			AddForce (transform.TransformDirection (force), mode);
-		}
-
-		public void AddForceAtPosition (Vector3 force, Vector3 position)
-		{
-			AddForce (force, ForceMode.Force);
 		}
 
 		public void AddForceAtPosition (Vector3 force, Vector3 position, ForceMode mode)
@@ -207,25 +193,10 @@ namespace UnityEngine
 			return found;
 		}
 
-		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
-		{
-			return Raycast (origin, direction, out hitInfo, float.PositiveInfinity);
-		}
-
 		public static bool Raycast (Vector3 origin, Vector3 direction, float distance)
 		{
 			RaycastHit hit;
 			return Raycast (origin, direction, out hit, distance);
-		}
-
-		public static bool Raycast (Vector3 origin, Vector3 direction)
-		{
-			return Raycast (origin, direction, float.PositiveInfinity);
-		}
-
-		public static bool Raycast (Ray ray, out RaycastHit hitInfo, float distance)
-		{
-			return Raycast (ray.origin, ray.direction, out hitInfo, distance);
 		}
 
 		public static bool Raycast (Ray ray, out RaycastHit hitInfo)

@@ -176,7 +176,7 @@ public class AchievementsControllerTests : World
 	public void AchievementsListShowsEarnedOnesWithTheirDate ()
 	{
 		PlayerPrefs.SetString ("Achievement First blood", "2026-1-2");
-		List<Achievement> list = new GameObject ().AddComponent<AchievementsController> ().GetAchievementsList ();
+		List<Achievement> list = new GameObject ("achievements").AddComponent<AchievementsController> ().GetAchievementsList ();
 		Assert.Equal (10, list.Count);
 		Achievement first = list.Single (a => a.earned);
 		Assert.Equal ("First blood", first.name);
