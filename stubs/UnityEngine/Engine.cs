@@ -414,7 +414,6 @@ namespace UnityEngine
 		{
 			values.Clear ();
 		}
-
 	}
 
 	public static class Resources
@@ -445,7 +444,6 @@ namespace UnityEngine
 		public static void DrawRay (Vector3 start, Vector3 dir)
 		{
 		}
-
 	}
 
 	public static class Gizmos

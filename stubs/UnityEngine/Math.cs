@@ -14,13 +14,6 @@ namespace UnityEngine
 			this.y = y;
 		}
 
-
-
-
-
-
-
-
 		public override string ToString ()
 		{
 			return "(" + x + ", " + y + ")";
@@ -38,7 +31,6 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 
 		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
@@ -52,7 +44,6 @@ namespace UnityEngine
 		public static Vector3 right { get { return new Vector3 (1, 0, 0); } }
 
 		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
-
 
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 
@@ -91,9 +82,6 @@ namespace UnityEngine
 		{
 			return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}
-
-
-
 
 		public static Vector3 operator + (Vector3 a, Vector3 b)
 		{
@@ -179,7 +167,6 @@ namespace UnityEngine
 			return AngleAxis (e.y, Vector3.up) * AngleAxis (e.x, Vector3.right) * AngleAxis (e.z, Vector3.forward);
 		}
 
-
 		public Vector3 eulerAngles {
 			get {
 				// Inverse of Euler: the columns of the rotation matrix give the angles.
@@ -252,9 +239,6 @@ namespace UnityEngine
 			return new Quaternion ((f.x + r.z) / n, (f.y + u.z) / n, n / 4, (r.y - u.x) / n);
 		}
 
-
-
-
 		static Quaternion Normalize (Quaternion q)
 		{
 			float m = (float)Math.Sqrt (q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
@@ -312,7 +296,6 @@ namespace UnityEngine
 				r [row] = this [row, 0] * v.x + this [row, 1] * v.y + this [row, 2] * v.z;
 			return r;
 		}
-
 	}
 
 	public static class Mathf
@@ -326,7 +309,6 @@ namespace UnityEngine
 		{
 			return Math.Abs (f);
 		}
-
 
 		public static float Sin (float f)
 		{
@@ -348,21 +330,15 @@ namespace UnityEngine
 			return a < b ? a : b;
 		}
 
-
 		public static float Max (float a, float b)
 		{
 			return a > b ? a : b;
 		}
 
-
 		public static float Clamp (float v, float min, float max)
 		{
 			return v < min ? min : v > max ? max : v;
 		}
-
-
-
-
 
 		public static float SmoothDamp (float current, float target, ref float currentVelocity, float smoothTime)
 		{
@@ -410,7 +386,6 @@ namespace UnityEngine
 		{
 			return min + (float)source.NextDouble () * (max - min);
 		}
-
 	}
 
 	public struct Rect
@@ -451,7 +426,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 direction { get { return dir; } set { dir = value.normalized; } }
-
 	}
 
 	public struct RaycastHit
@@ -462,7 +436,5 @@ namespace UnityEngine
 		public float distance;
 
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
-
 	}
-
 }

@@ -414,7 +414,6 @@ namespace UnityEngine
 				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture (e.InnerException).Throw ();
 			}
 		}
-
 	}
 
 	public class Transform : Component
@@ -515,7 +514,6 @@ namespace UnityEngine
 		{
 			rotation = Quaternion.LookRotation (worldPosition - position, Vector3.up);
 		}
-
 	}
 
 	[AttributeUsage (AttributeTargets.Class, AllowMultiple = true)]

@@ -104,15 +104,6 @@ public abstract class Level : World
 			Engine.Frames (160);
 	}
 
-	protected static int Count (string name)
-	{
-		int n = 0;
-		foreach (GameObject go in Engine.Objects)
-			if (go.name == name)
-				n++;
-		return n;
-	}
-
 	/// <summary>Holds a press at a screen point for some frames, then releases it.</summary>
 	protected static void Hold (float x, float y, int frames)
 	{

@@ -81,11 +81,7 @@ public class MenuEffectsTests : World
 		Assert.False (animated.animImage.enabled);
 		Tap (button);
 		Assert.True (animated.animImage.enabled);
-		int debris = 0;
-		foreach (GameObject go in Engine.Objects)
-			if (go.name == "debris")
-				debris++;
-		Assert.Equal (3, debris);
+		Assert.Equal (3, Count ("debris"));
 		Engine.Frames (10);
 		Assert.False (animated.animImage.enabled);
 	}

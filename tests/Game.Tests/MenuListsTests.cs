@@ -72,12 +72,7 @@ public class LevelsListCameraTests : World
 
 	static LevelCageHolder CageOf (string fileName)
 	{
-		foreach (GameObject go in Engine.Objects) {
-			LevelCageHolder holder = go.GetComponent<LevelCageHolder> ();
-			if (holder != null && holder.level.fileName == fileName)
-				return holder;
-		}
-		return null;
+		return Find<LevelCageHolder> (holder => holder.level.fileName == fileName);
 	}
 
 	[Fact]
@@ -169,12 +164,7 @@ public class EpisodesListTests : World
 
 	static EpisodeHolder Card (string title)
 	{
-		foreach (GameObject go in Engine.Objects) {
-			EpisodeHolder holder = go.GetComponent<EpisodeHolder> ();
-			if (holder != null && holder.episode.title == title)
-				return holder;
-		}
-		return null;
+		return Find<EpisodeHolder> (holder => holder.episode.title == title);
 	}
 
 	[Fact]
@@ -268,12 +258,7 @@ public class LevelsListTests : World
 
 	static LevelHolder Entry (string fileName)
 	{
-		foreach (GameObject go in Engine.Objects) {
-			LevelHolder holder = go.GetComponent<LevelHolder> ();
-			if (holder != null && holder.level.fileName == fileName)
-				return holder;
-		}
-		return null;
+		return Find<LevelHolder> (holder => holder.level.fileName == fileName);
 	}
 
 	[Fact]
@@ -335,22 +320,18 @@ public class AchievementsMenuTests : World
 		Engine.Frames (2);
 
 		Assert.Equal ("Achievements unlocked 1/10", hud.achievementsCount.text);
-		List<AchievementHolder> holders = new List<AchievementHolder> ();
-		foreach (GameObject go in Engine.Objects)
-			if (go.GetComponent<AchievementHolder> () != null)
-				holders.Add (go.GetComponent<AchievementHolder> ());
-		Assert.Equal (10, holders.Count);
-		AchievementHolder blood = holders.Find (h => h.achievement.name == "First blood");
+		Assert.Equal (10, Count ("entry"));
+		AchievementHolder blood = Find<AchievementHolder> (h => h.achievement.name == "First blood");
 		Assert.Equal ("Earned on 2026-1-2", blood.earnedText.text);
 		Assert.True (blood.goldStar.enabled);
-		Assert.Equal ("Not yet earned", holders.Find (h => h.achievement.name == "Materialist").earnedText.text);
+		Assert.Equal ("Not yet earned", Find<AchievementHolder> (h => h.achievement.name == "Materialist").earnedText.text);
 		Assert.False (hud.upArrowImage.enabled);
 
 		Drag (400, 100, 400, 400);
 		Engine.Frames (30);
 		Assert.True (hud.upArrowImage.enabled);
 		Assert.True (hud.downArrowImage.enabled);
-		Assert.Equal (-0.3f + 300f / Screen.height, holders [1].transform.position.y, 2);
+		Assert.Equal (-0.3f + 300f / Screen.height, Find<AchievementHolder> (h => h.offsetY < -0.2f).transform.position.y, 2);
 		Tap (hud.backButtonImage);
 		Assert.Equal ("levelselection", Application.loadedLevelName);
 	}

@@ -101,4 +101,25 @@ public abstract class World
 		go.transform.localScale = new Vector3 (0.1f, 0.1f, 1);
 		return go.AddComponent<T> ();
 	}
+
+	/// <summary>How many objects of this name are in the scene.</summary>
+	protected static int Count (string name)
+	{
+		int n = 0;
+		foreach (GameObject go in Engine.Objects)
+			if (go.name == name)
+				n++;
+		return n;
+	}
+
+	/// <summary>The first component of type T in the scene that matches.</summary>
+	protected static T Find<T> (Predicate<T> match) where T : Component
+	{
+		foreach (GameObject go in Engine.Objects) {
+			T c = go.GetComponent<T> ();
+			if (c != null && match (c))
+				return c;
+		}
+		return null;
+	}
 }
