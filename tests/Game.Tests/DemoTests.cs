@@ -8,9 +8,7 @@ public class DemoLevelSelectionTests : World
 {
 	LevelSelection Load ()
 	{
-		Engine.RegisterScene ("levelselection", () => Scenes.LevelSelection (true));
-		Engine.LoadScene ("levelselection");
-		Engine.Frame ();
+		Open ("levelselection", () => Scenes.LevelSelection (true));
 		return (LevelSelection)Object.FindObjectOfType (typeof(LevelSelection));
 	}
 

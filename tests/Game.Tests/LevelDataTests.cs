@@ -116,9 +116,7 @@ public class NextLevelTests : World
 	ControlBasics Play (string level)
 	{
 		ControlBasics control = null;
-		Engine.RegisterScene (level, () => control = GameControl ());
-		Engine.LoadScene (level);
-		Engine.Frame ();
+		Open (level, () => control = GameControl ());
 		return control;
 	}
 

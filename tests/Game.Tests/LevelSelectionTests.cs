@@ -69,9 +69,7 @@ public class LevelSelectionTests : World
 
 	LevelSelection Load ()
 	{
-		Engine.RegisterScene ("levelselection", () => selection = Scenes.LevelSelection (false));
-		Engine.LoadScene ("levelselection");
-		Engine.Frame ();
+		Open ("levelselection", () => selection = Scenes.LevelSelection (false));
 		return selection;
 	}
 

@@ -56,9 +56,7 @@ public class LevelsListCameraTests : World
 	void Load ()
 	{
 		PlayerPrefs.SetInt ("IntroWatchedd", 1);
-		Engine.RegisterScene ("levels", Build);
-		Engine.LoadScene ("levels");
-		Engine.Frames (2);
+		Open ("levels", Build, 2);
 	}
 
 	/// <summary>Taps the screen point where the main camera sees this world point.</summary>
@@ -157,9 +155,7 @@ public class EpisodesListTests : World
 
 	void Load ()
 	{
-		Engine.RegisterScene ("episodes", Build);
-		Engine.LoadScene ("episodes");
-		Engine.Frames (2);
+		Open ("episodes", Build, 2);
 	}
 
 	static EpisodeHolder Card (string title)
@@ -251,9 +247,7 @@ public class LevelsListTests : World
 	void Load ()
 	{
 		ControlBasics.episodeName = "0";
-		Engine.RegisterScene ("levels", Build);
-		Engine.LoadScene ("levels");
-		Engine.Frames (2);
+		Open ("levels", Build, 2);
 	}
 
 	static LevelHolder Entry (string fileName)
@@ -378,7 +372,7 @@ public class TutorialScreenTests : World
 	public void ATutorialPausesTheLevelUntilATouchAfterASecondAndShowsOnce ()
 	{
 		ControlBasics control = null;
-		Engine.RegisterScene ("level1", () => {
+		Open ("level1", () => {
 			control = GameControl ();
 			MainCamera ();
 			TutorialScreen tutorial = new GameObject ("tutorial").AddComponent<TutorialScreen> ();
@@ -387,9 +381,7 @@ public class TutorialScreenTests : World
 			tutorial.loadedGuiTexture = Button ("picture", 0.5f, 0.5f);
 			tutorial.loadedGuiText = Label ("text", 0.5f, 0.2f);
 			tutorial.guiTextBg = Button ("textBg", 0.5f, 0.2f);
-		});
-		Engine.LoadScene ("level1");
-		Engine.Frames (2);
+		}, 2);
 		Assert.True (control.isTutorialShown);
 		Assert.Equal (0, Time.timeScale);
 		Assert.Equal ("jump\nTouch the screen to continue", ((TutorialScreen)Object.FindObjectOfType (typeof(TutorialScreen))).loadedGuiText.text);

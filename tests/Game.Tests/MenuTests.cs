@@ -19,9 +19,7 @@ public class ControlBasicsTests : World
 	[Fact]
 	public void BackKeyQuitsFromMainMenu ()
 	{
-		Engine.RegisterScene ("mainmenu", () => GameControl ());
-		Engine.LoadScene ("mainmenu");
-		Engine.Frame ();
+		Open ("mainmenu", () => GameControl ());
 		Engine.PressKey (KeyCode.Escape);
 		Engine.Frame ();
 		Assert.True (Engine.quitRequested);
@@ -31,9 +29,7 @@ public class ControlBasicsTests : World
 	public void BackKeyInALevelPausesThenLeaves ()
 	{
 		ControlBasics control = null;
-		Engine.RegisterScene ("level1", () => control = GameControl ());
-		Engine.LoadScene ("level1");
-		Engine.Frame ();
+		Open ("level1", () => control = GameControl ());
 		Engine.PressKey (KeyCode.Escape);
 		Engine.Frame ();
 		Assert.True (control.isPaused);

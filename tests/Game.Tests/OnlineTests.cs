@@ -39,9 +39,7 @@ public class ScoresScreenTests : World
 		Service.StoreScore (Service.AddUser ("bob", null), 900, 1);
 		Service.StoreScore (Service.AddUser ("carl", null), 999, 0);
 		PlayerPrefs.SetInt ("LevelScoresSelected", 1);
-		Engine.RegisterScene ("scores", Build);
-		Engine.LoadScene ("scores");
-		Engine.Frame ();
+		Open ("scores", Build);
 		Assert.Equal ("Top 50 Global", screen.titleText.text);
 		Assert.Equal ("Best\n1. bob scored 900\n2. anna scored 500\n", top.guiText.text);
 		Assert.Equal ("\n2. anna scored 500\n", second.guiText.text);
@@ -51,9 +49,7 @@ public class ScoresScreenTests : World
 	[Fact]
 	public void RegionButtonsStoreTheRegionAndReloadAndBackLeaves ()
 	{
-		Engine.RegisterScene ("scores", Build);
-		Engine.LoadScene ("scores");
-		Engine.Frame ();
+		Open ("scores", Build);
 		Tap (screen.localButton);
 		Assert.Equal (1, PlayerPrefs.GetInt ("LevelScoresSelectedRegion"));
 		Assert.Equal ("Top 50 Local", screen.titleText.text);

@@ -102,6 +102,14 @@ public abstract class World
 		return go.AddComponent<T> ();
 	}
 
+	/// <summary>Registers a scene builder, loads that scene and steps frames, as the player does.</summary>
+	protected static void Open (string scene, Action build, int frames = 1)
+	{
+		Engine.RegisterScene (scene, build);
+		Engine.LoadScene (scene);
+		Engine.Frames (frames);
+	}
+
 	/// <summary>How many objects of this name are in the scene.</summary>
 	protected static int Count (string name)
 	{
