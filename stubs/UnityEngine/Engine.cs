@@ -171,9 +171,7 @@ namespace UnityEngine
 		{
 			if (go.renderer != null)
 				go.renderer.isVisible = visible;
-			foreach (Component c in go.components.ToArray ())
-				if (c is MonoBehaviour && ((MonoBehaviour)c).Live)
-					((MonoBehaviour)c).Send (visible ? "OnBecameVisible" : "OnBecameInvisible");
+			SendTo (go, visible ? "OnBecameVisible" : "OnBecameInvisible", null);
 		}
 
 		static List<MonoBehaviour> Behaviours (bool startedOnly)
@@ -225,9 +223,7 @@ namespace UnityEngine
 				return;
 			foreach (Transform child in go.transform.children.ToArray ())
 				DestroyTree (child.gameObject);
-			foreach (Component c in go.components.ToArray ())
-				if (c is MonoBehaviour && ((MonoBehaviour)c).Live)
-					((MonoBehaviour)c).Send ("OnDisable");
+			SendTo (go, "OnDisable", null);
 			go.destroyed = true;
 			scene.Remove (go);
 			if (go.transform.parentTransform != null)
