@@ -13,7 +13,7 @@ namespace UnityEngine
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
-		internal bool Live { get { return enabled && !IsGone && gameObject.active && Engine.scene.Contains (gameObject); } }
+		internal bool Live { get { return enabled && !IsGone && gameObject.active; } }
 
 		internal void Box (out Vector3 min, out Vector3 max)
 		{
