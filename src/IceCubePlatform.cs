@@ -1,13 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves the platform up with the water, using the same speed and delay as the WaterRising object
-/// so both stay level.
+/// Moves the platform up by the WaterRising object's own rise, after the same delay, so both stay
+/// level in every mode.
 /// </summary>
 public class IceCubePlatform : MonoBehaviour {
 	private float timePassed = 0;           //Zmienna przechowuj¹ca up³yw czasu od pocz¹tku gry.
 
-	private float risingSpeed = 1.0f;		//Zmienna przechowuj¹ca prêdkoœæ podnoszenia
+	private float waterHeight;				// The water's height when the platform last followed it.
 	private float timeTillStart = 5.0f;		//Zmienna przechowuj¹ca czas, po którym zacznie wzrastaæ poziom wody(Najlepiej aby by³ równy czasowi animacji prulania wody).
 
 	private ControlBasics gameControl; 		//Skrypt zarz¹dcy
@@ -22,9 +22,9 @@ public class IceCubePlatform : MonoBehaviour {
 		
 		GameObject temp2 = GameObject.FindWithTag("WaterRising");  //Dostêp do objektu typu "WaterRising".
 		water = temp2.GetComponent(typeof(WaterRising)) as WaterRising; //Zmienna water wskazuje na obiekt typu "WaterRising".
-		// Speed and delay are copied once at start, so later changes on the water object are not
+		// The delay is copied once at start, so later changes on the water object are not
 		// followed.
-		risingSpeed = water.risingSpeed;  //Przepisanie wartoœci prêdkoœci podnoszenia œcian.
+		waterHeight = water.transform.position.y;
 		timeTillStart = water.timeTillStart;	//Przepisanie wartoœci, po którym zacznie wzrastaæ poziom wody.
 	}
 	
@@ -38,7 +38,8 @@ public class IceCubePlatform : MonoBehaviour {
 			// Clamping timePassed keeps the float from growing without bound once rising has
 			// begun.
 			if(timePassed >= timeTillStart){
-				transform.Translate(new Vector3(0, risingSpeed*Time.deltaTime, 0));
+				transform.Translate(new Vector3(0, water.transform.position.y - waterHeight, 0));
+				waterHeight = water.transform.position.y;
 				timePassed = timeTillStart;
 			} 
 		

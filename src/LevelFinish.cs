@@ -100,18 +100,6 @@ public class LevelFinish : MonoBehaviour {
 			}
 			gameControl.gameState = 2; //Koniec gry.
 			
-			// Gold star thresholds are checked separately, so reaching 30 also grants the 10 and
-			// 20 achievements.
-			int tempGold = LevelsController.CountGoldStars();
-			if(tempGold>=10){
-				AchievementsController.Earn("10 gold scores");
-			}
-			if(tempGold>=20){
-				AchievementsController.Earn("20 gold scores");
-			}
-			if(tempGold>=30){
-				AchievementsController.Earn("30 gold scores");
-			}
 			AchievementsController.Earn("The beginning");
 			if(ControlBasics.episodeName=="1"){
 				AchievementsController.Earn("Hello Tundra");
@@ -130,6 +118,20 @@ public class LevelFinish : MonoBehaviour {
 			playerStats.finalPoints+=(playerStats.GetRemainingLifes())*playerStats.lifesLeftMulti; //Doda przez ka¿de pozstaj¹ce sercê x*lifesLeftMulti jako bonus za roborzenie ¿yciami.
 			
 			LevelsController.Finished(Application.loadedLevelName, playerStats.finalPoints); //Finalny wynik.
+			
+			// Counted after this run's score is stored, so the run that reaches a threshold counts.
+			// Gold star thresholds are checked separately, so reaching 30 also grants the 10 and
+			// 20 achievements.
+			int tempGold = LevelsController.CountGoldStars();
+			if(tempGold>=10){
+				AchievementsController.Earn("10 gold scores");
+			}
+			if(tempGold>=20){
+				AchievementsController.Earn("20 gold scores");
+			}
+			if(tempGold>=30){
+				AchievementsController.Earn("30 gold scores");
+			}
 		}
 	}
 }

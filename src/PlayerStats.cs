@@ -20,7 +20,7 @@ public class PlayerStats : MonoBehaviour {
 	public int numEnemies = 0;
 	public int numPickups = 0;
 	
-	public int lives = 4;
+	public int lives = 3;
 	public int lifesLeftMulti = 300;
 	
 	ControlBasics gameControl;
@@ -44,7 +44,7 @@ public class PlayerStats : MonoBehaviour {
 	public void AddLife()
     {
         lives += 1;
-		// Lives are capped at 3 here, while the starting value of 4 is allowed above the cap.
+		// Lives are capped at 3, the number a level starts with.
 		if(lives > 3){
 			lives = 3;
 		}

@@ -79,7 +79,6 @@ public class GameHudTests : Level
 	[Fact]
 	public void TheLivesImageFollowsLivesAndAnAchievementShowsItsBanner ()
 	{
-		stats.lives = 3;
 		Engine.Frames (100);
 		Assert.Equal ("life3", hud.lifesImages.texture.name);
 		stats.lives = 1;
@@ -152,14 +151,17 @@ public class LevelFinishTests : Level
 	[Fact]
 	public void TouchingTheExitEndsTheLevelScoresItAndSavesIt ()
 	{
+		for (int level = 2; level <= 10; level++)
+			PlayerPrefs.SetInt ("LevelDone level" + level, LevelsController.GetLevelGoldScore ("level" + level));
 		Spawn ();
 		LevelFinish exit = Exit (false);
 		stats.points = 500;
 		Engine.SetAxis ("Horizontal", 1);
 		Engine.Frames (80);
 		Assert.Equal (2, control.gameState);
-		Assert.Equal (500 + 4 * 300, stats.finalPoints);
-		Assert.Equal (1700, PlayerPrefs.GetInt ("LevelDone level1"));
+		Assert.Equal (500 + 3 * 300, stats.finalPoints);
+		Assert.Equal (1400, PlayerPrefs.GetInt ("LevelDone level1"));
+		Assert.NotEqual (string.Empty, PlayerPrefs.GetString ("Achievement 10 gold scores"));
 		Assert.Equal ("unlocked", PlayerPrefs.GetString ("Level 0 level2"));
 		Assert.NotEqual (string.Empty, PlayerPrefs.GetString ("Achievement The beginning"));
 		Engine.Frames (150);

@@ -18,7 +18,7 @@ public class PickupTests : Level
 	public void PickupsGivePointsLifeJumpRocketAndHammer ()
 	{
 		Spawn ();
-		stats.lives = 2;
+		Assert.Equal (3, stats.lives);
 		Item (Pickup.pickupTypeEnum.POINTS, 0);
 		Item (Pickup.pickupTypeEnum.HEALTH, 0);
 		Item (Pickup.pickupTypeEnum.POWER_JUMP, 0);
@@ -30,6 +30,7 @@ public class PickupTests : Level
 		Assert.True (player.powerupJumpTimer < player.powerupJumpDuration);
 		Assert.Equal (3, Count ("sparkle"));
 		Assert.Equal (0, Count ("POINTS"));
+		stats.lives = 2;
 		Item (Pickup.pickupTypeEnum.HEALTH, 0);
 		Item (Pickup.pickupTypeEnum.ROCKET, 0);
 		Item (Pickup.pickupTypeEnum.MEGA_HAMMER, 0);
@@ -152,11 +153,11 @@ public class ProjectileTests : Level
 		Engine.Frames (55);
 		Assert.Equal (1, Count ("ball holder"));
 		Engine.Frames (60);
-		Assert.Equal (3, stats.lives);
+		Assert.Equal (2, stats.lives);
 		Assert.Equal (1, Count ("ice"));
 		Trigger ("catcher", 1.5f, 0, 0.2f, 3).AddComponent<BallDestroyerCollision> ();
 		Engine.Frames (120);
-		Assert.Equal (3, stats.lives);
+		Assert.Equal (2, stats.lives);
 		Assert.Equal (1, Count ("ice"));
 	}
 

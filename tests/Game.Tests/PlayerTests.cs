@@ -93,13 +93,13 @@ public class PlayerTests : Level
 		Spawn ();
 		stats.Damage (1);
 		player.PushBack (0);
-		Assert.Equal (3, stats.lives);
+		Assert.Equal (2, stats.lives);
 		Assert.Equal (1, Engine.vibrations);
 		Engine.Frames (10);
 		Assert.True (stats.isImmune);
 		Assert.True (player.transform.position.x < -0.05f);
 		stats.Damage (1);
-		Assert.Equal (3, stats.lives);
+		Assert.Equal (2, stats.lives);
 		Engine.Frames (60);
 		Assert.False (stats.isImmune);
 	}

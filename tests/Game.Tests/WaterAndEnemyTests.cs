@@ -13,13 +13,20 @@ public class WaterTests : Level
 		return water;
 	}
 
+	/// <summary>The ice cube platform three units above the water's centre.</summary>
+	static GameObject IceCube ()
+	{
+		GameObject cube = Block ("ice cube", 5, -17, 1, 1);
+		cube.AddComponent<Rigidbody> ().useGravity = false;
+		cube.AddComponent<IceCubePlatform> ();
+		return cube;
+	}
+
 	[Fact]
 	public void TheWaterRisesAfterItsDelayStopsBelowTheStopperAndThePlatformAndSharkFollow ()
 	{
 		WaterRising water = Water (-20, -12);
-		GameObject cube = Block ("ice cube", 5, -17, 1, 1);
-		cube.AddComponent<Rigidbody> ();
-		cube.AddComponent<IceCubePlatform> ();
+		GameObject cube = IceCube ();
 		GameObject sharkObject = Block ("shark", 0, 0, 1, 1);
 		sharkObject.AddComponent<Rigidbody> ();
 		Model (sharkObject);
@@ -29,12 +36,25 @@ public class WaterTests : Level
 		Engine.Frames (100);
 		Assert.InRange (water.transform.position.y, -18.3f, -17.9f);
 		Assert.True (water.isRising);
-		Assert.True (cube.transform.position.y > -16.5f);
+		Assert.Equal (water.transform.position.y + 3, cube.transform.position.y, 2);
 		Assert.Equal (water.transform.position.y + 5, shark.transform.position.y, 1);
 		Assert.True (shark.transform.position.x > 0.5f);
 		Engine.Frames (500);
 		Assert.InRange (water.transform.position.y, -17.1f, -16.9f);
 		Assert.False (water.isRising);
+		Assert.Equal (water.transform.position.y + 3, cube.transform.position.y, 2);
+	}
+
+	[Fact]
+	public void WhereTheModeKeepsTheWaterStillTheIceCubeStaysPut ()
+	{
+		ControlBasics.gameplayMode = 2;
+		WaterRising water = Water (-20, -12);
+		GameObject cube = IceCube ();
+		Engine.Frames (145);
+		Assert.True (water.isRising);
+		Assert.Equal (-20, water.transform.position.y, 3);
+		Assert.Equal (-17, cube.transform.position.y, 3);
 	}
 
 	[Fact]
@@ -93,7 +113,7 @@ public class EnemyTests : Level
 		EnemyAI1 walker = Enemy<EnemyAI1> ("enemy", 1.5f, 0);
 		walker.directionToGo = 0;
 		Engine.Frames (30);
-		Assert.Equal (3, stats.lives);
+		Assert.Equal (2, stats.lives);
 		Assert.Equal (1, walker.directionToGo);
 		EnemyAI4 other = Enemy<EnemyAI4> ("enemy4", 6, 0);
 		player.transform.position = new Vector3 (6, 1.2f, 0);
@@ -140,7 +160,7 @@ public class EnemyTests : Level
 		Engine.Frames (2);
 		Assert.Equal (1, Count ("thrown ball"));
 		Engine.Frames (125);
-		Assert.Equal (3, stats.lives);
+		Assert.Equal (2, stats.lives);
 		thrower.Die ();
 		Engine.Frame ();
 		Assert.Equal (150, stats.points);
@@ -156,7 +176,7 @@ public class EnemyTests : Level
 		RotatingSpike rotator = rotating.AddComponent<RotatingSpike> ();
 		rotator.animation3d = Model (rotating);
 		Engine.Frames (2);
-		Assert.Equal (3, stats.lives);
+		Assert.Equal (2, stats.lives);
 		Assert.False (spike);
 		GameObject fixedSpike = Trigger ("fixed spike", 0.5f, 0, 0.5f, 0.5f);
 		fixedSpike.AddComponent<SpikeAIChild> ();
@@ -198,7 +218,7 @@ public class EnemyTests : Level
 		Engine.Frames (3);
 		Assert.False (second);
 		Assert.Equal (50, stats.points);
-		Assert.Equal (4, stats.lives);
+		Assert.Equal (3, stats.lives);
 	}
 
 	[Fact]
