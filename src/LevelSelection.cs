@@ -71,6 +71,7 @@ public class LevelSelection : MonoBehaviour
 	private bool isMoving;
 	private int levelPos;
 	private List<EpisodeClass> episodesList;
+	private TapJoyController tapJoyCon;
 	private string diffName = string.Empty;
 	private string[] boughtEpisodesTitlesArray;
 	
@@ -145,7 +146,7 @@ public class LevelSelection : MonoBehaviour
 		
 		if (ControlBasics.isDemoVersion)
 		{
-			TapJoyController tapJoyCon = (TapJoyController)FindObjectOfType(typeof(TapJoyController));
+			tapJoyCon = (TapJoyController)FindObjectOfType(typeof(TapJoyController));
 			string boughtEpisodesTitles = tapJoyCon.getPurchasedItems();
 			
 			// Purchased items arrive as one comma-separated string; each title unlocks its cave
@@ -533,6 +534,28 @@ public class LevelSelection : MonoBehaviour
 		{
 			buttonGetMore.guiTexture.enabled = true;
 			buttonBuyFull.guiTexture.enabled = true;
+			
+			// Get-more opens the store's caves; the purchases are read again shortly after the
+			// player is back.
+			if ((buttonGetMore.HitTest(Input.mousePosition))
+				&&(Input.GetMouseButtonUp(0))
+				&&(ControlBasics.touchingScreen))
+			{
+				ControlBasics.PlaySound(menuCrush);
+				ControlBasics.touchingScreen = false;
+				tapJoyCon.showVirtualGoods();
+				reloadEpisodes = true;
+				reloadEpisodesTimer = 50;
+			}
+			
+			if ((buttonBuyFull.HitTest(Input.mousePosition))
+				&&(Input.GetMouseButtonUp(0))
+				&&(ControlBasics.touchingScreen))
+			{
+				ControlBasics.PlaySound(menuCrush);
+				ControlBasics.touchingScreen = false;
+				Application.OpenURL(ControlBasics.fullVersionAndroidAddress);
+			}
 		}
 		
 		// Next arrow is only tested before the last cave; isMoving blocks a second switch during a

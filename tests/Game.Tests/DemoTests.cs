@@ -24,6 +24,13 @@ public class DemoLevelSelectionTests : World
 		Assert.False (selection.buttonPlay.enabled);
 		Tap (selection.buttonPlay);
 		Assert.Equal ("levelselection", Application.loadedLevelName);
+		Assert.Empty (Engine.openedUrls);
+		Assert.Empty (TapjoyConnect.getTapjoyConnectInstance ().shown);
+		Assert.Empty (Engine.clipsPlayed.FindAll (c => c.name == "crush"));
+		Assert.False (selection.reloadEpisodes);
+		Tap (selection.buttonBuyFull);
+		Assert.Equal (new[] { "market://details?id=example.game.full" }, Engine.openedUrls);
+		Assert.Single (Engine.clipsPlayed.FindAll (c => c.name == "crush"));
 
 		TapRow (selection, 7);
 		Assert.False (selection.buttonGetMore.enabled);
@@ -31,7 +38,7 @@ public class DemoLevelSelectionTests : World
 	}
 
 	[Fact]
-	public void PurchasesAreReadAtStartAndAfterThePurchaseReload ()
+	public void PurchasesAreReadAtStartAndAgainAfterGetMoreShowsTheStore ()
 	{
 		TapjoyConnect.AddPurchasedItem ("Tundra");
 		PlayerPrefs.SetString ("Level 0 level10", "unlocked");
@@ -39,16 +46,16 @@ public class DemoLevelSelectionTests : World
 		Assert.Equal (1, PlayerPrefs.GetInt ("bought-Tundra"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("bought-Ice Caves"));
 
+		TapRow (selection, 9);
+		Tap (selection.buttonGetMore);
+		Assert.Equal (new[] { "virtual goods" }, TapjoyConnect.getTapjoyConnectInstance ().shown);
 		TapjoyConnect.AddPurchasedItem ("Ice Caves");
-		selection.reloadEpisodes = true;
-		selection.reloadEpisodesTimer = 3;
-		Engine.Frames (2);
+		Engine.Frames (10);
 		Assert.Equal (0, PlayerPrefs.GetInt ("bought-Ice Caves"));
-		Engine.Frames (2);
+		Assert.True (selection.buttonGetMore.enabled);
+		Engine.Frames (50);
 		Assert.Equal (1, PlayerPrefs.GetInt ("bought-Ice Caves"));
 		Assert.False (selection.reloadEpisodes);
-
-		TapRow (selection, 9);
 		Assert.True (selection.buttonPlay.enabled);
 		Assert.False (selection.buttonGetMore.enabled);
 		Tap (selection.buttonPlay);

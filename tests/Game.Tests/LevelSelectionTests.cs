@@ -96,7 +96,7 @@ public class LevelSelectionTests : World
 	{
 		PlayerPrefs.SetString ("Level 0 level2", "unlocked");
 		PlayerPrefs.SetInt ("LevelDone level2", 900);
-		PlayerPrefs.SetString ("Level 0 level3", "unlocked");
+		PlayerPrefs.SetString ("Level 0 level9", "unlocked");
 		Load ();
 		TapRow (selection, 1);
 		Assert.True (selection.buttonReplay.enabled);
@@ -105,12 +105,12 @@ public class LevelSelectionTests : World
 		TapRow (selection, 3);
 		Assert.Equal ("Locked", selection.selectedLevelScore.text);
 		Assert.False (selection.buttonPlay.enabled || selection.buttonReplay.enabled);
-		TapRow (selection, 2);
+		TapRow (selection, 8);
 		Assert.True (selection.buttonPlay.enabled);
 		Assert.False (selection.stars1.enabled || selection.stars2.enabled || selection.stars3.enabled);
 		Tap (selection.buttonPlay);
-		Assert.Equal ("level3", Application.loadedLevelName);
-		Assert.Equal (2f, PlayerPrefs.GetFloat ("MenuPos 0"));
+		Assert.Equal ("level9", Application.loadedLevelName);
+		Assert.Equal (8f, PlayerPrefs.GetFloat ("MenuPos 0"));
 	}
 
 	[Fact]

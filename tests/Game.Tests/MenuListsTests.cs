@@ -259,9 +259,10 @@ public class LevelsListTests : World
 	public void EntriesOfferTheirModesAndATapStartsTheLevelInThatMode ()
 	{
 		PlayerPrefs.SetInt ("LevelDone level1", 2000);
-		PlayerPrefs.SetString ("Level 0 level9", "unlocked");
-		PlayerPrefs.SetString ("Level 0 level17", "unlocked");
 		Load ();
+		Entry ("level9").level = new LevelClass ("Level 9", "special1", "level9", 1450, "0", "episode0", 9, "Ice Caves") { unlocked = true };
+		Entry ("level17").level = new LevelClass ("Level 17", "special2", "level17", 1850, "0", "episode0", 17, "Ice Caves") { unlocked = true };
+		Engine.Frame ();
 		LevelHolder first = Entry ("level1");
 		Assert.Equal ("normal mode", first.mode1Text.text);
 		Assert.Equal ("rush mode", first.mode2Text.text);
