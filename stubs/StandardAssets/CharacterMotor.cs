@@ -1,7 +1,8 @@
 // Stand-in for the engine's standard-asset character motor (not that asset): a small working motor
-// that ControlScript, EnemyAI2, PushableObject and DestructableObject drive. Each fixed step the
-// horizontal velocity follows inputMoveDirection, a jump starts from the ground, gravity pulls an
-// airborne body down, the transform moves, and a short downward raycast decides grounded.
+// that ControlScript, EnemyAI2, PushableObject and DestructableObject drive. Each fixed step the body
+// is carried by the ground it stands on, the horizontal velocity follows inputMoveDirection, a jump
+// starts from the ground, gravity pulls an airborne body down, the transform moves, and a short
+// downward raycast to the nearest solid collider decides grounded.
 using UnityEngine;
 
 public class CharacterMotor : MonoBehaviour
@@ -35,10 +36,14 @@ public class CharacterMotor : MonoBehaviour
 	public bool grounded;
 	public Vector3 inputMoveDirection = Vector3.zero;
 	public bool inputJump;
+	Collider ground;
+	Vector3 groundPosition;
 
 	void FixedUpdate ()
 	{
 		float dt = Time.fixedDeltaTime;
+		if (grounded && ground != null)
+			transform.position += ground.transform.position - groundPosition;
 		Vector3 v = movement.velocity;
 		float target = inputMoveDirection.x * movement.maxForwardSpeed;
 		float step = (grounded ? movement.maxGroundAcceleration : movement.maxAirAcceleration) * dt;
@@ -58,12 +63,16 @@ public class CharacterMotor : MonoBehaviour
 		}
 		float half = collider != null ? collider.size.y * transform.localScale.y / 2 : 1f;
 		RaycastHit hit;
-		if (Physics.Raycast (transform.position, Vector3.down, out hit, half + 0.06f) && !hit.collider.isTrigger) {
+		// Grounded, it keeps to ground a little below; in the air it lands only where its own fall
+		// reaches the ground.
+		if (Physics.RaycastSolid (transform.position, Vector3.down, out hit, half + (grounded ? 0.06f : 0.01f))) {
 			// Rests a skin's width above the ground, as a character controller does.
 			transform.position = new Vector3 (transform.position.x, hit.point.y + half + 0.01f, transform.position.z);
 			movement.velocity = new Vector3 (v.x, 0, v.z);
 			grounded = true;
 			jumping.jumping = false;
+			ground = hit.collider;
+			groundPosition = ground.transform.position;
 		} else {
 			grounded = false;
 		}

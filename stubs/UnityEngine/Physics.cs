@@ -1,6 +1,7 @@
 // Stand-in for the game engine's physics (not the engine): colliders are axis-aligned boxes, bodies
-// move by their velocity with no gravity and no collision response, and overlapping triggers send
-// their messages. See ../../../shared/engine-stand-in.md.
+// fall under gravity and move by their velocity, a body with a collider that comes down onto a solid
+// collider rests on it (no other collision response), and overlapping triggers send their messages.
+// See ../../../shared/engine-stand-in.md.
 using System;
 using System.Collections.Generic;
 
@@ -96,6 +97,7 @@ namespace UnityEngine
 	public static class Physics
 	{
 		internal static readonly HashSet<Tuple<Collider, Collider>> overlaps = new HashSet<Tuple<Collider, Collider>> ();
+		static readonly Vector3 gravity = new Vector3 (0, -9.81f, 0);
 
 		static List<Collider> Colliders ()
 		{
@@ -107,7 +109,7 @@ namespace UnityEngine
 			return list;
 		}
 
-		// One fixed step: bodies move, then trigger overlaps send enter, stay and exit.
+		// One fixed step: bodies fall and move, then trigger overlaps send enter, stay and exit.
 		internal static void Step ()
 		{
 			float dt = Time.fixedDeltaTime;
@@ -115,7 +117,12 @@ namespace UnityEngine
 				Rigidbody body = go.rigidbody;
 				if (body == null || !go.active || body.isKinematic)
 					continue;
+				if (body.useGravity)
+					body.velocity += gravity * dt;
+				Vector3 from = go.transform.position;
 				go.transform.position += body.velocity * dt;
+				if (body.velocity.y < 0 && go.collider != null)
+					Land (body, from);
 				if (body.angularVelocity.sqrMagnitude > 0)
 					go.transform.rotation = Quaternion.AngleAxis (body.angularVelocity.magnitude * dt * Mathf.Rad2Deg, body.angularVelocity) * go.transform.rotation;
 			}
@@ -132,6 +139,20 @@ namespace UnityEngine
 					Notify (pair, "OnTriggerExit");
 			overlaps.Clear ();
 			overlaps.UnionWith (now);
+		}
+
+		// A body whose fall in this step reaches a solid collider below rests on top of it.
+		static void Land (Rigidbody body, Vector3 from)
+		{
+			Vector3 min, max;
+			body.collider.Box (out min, out max);
+			Transform t = body.transform;
+			float below = t.position.y - min.y;
+			RaycastHit hit;
+			if (RaycastSolid (from, Vector3.down, out hit, from.y - t.position.y + below)) {
+				t.position = new Vector3 (t.position.x, hit.point.y + below, t.position.z);
+				body.velocity = new Vector3 (body.velocity.x, 0, body.velocity.z);
+			}
 		}
 
 		static void Notify (Tuple<Collider, Collider> pair, string message)
@@ -155,10 +176,24 @@ namespace UnityEngine
 
 		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
 		{
+			return Raycast (origin, direction, out hitInfo, distance, false);
+		}
+
+		// Stand-in only: the nearest hit on a solid (non-trigger) collider, what a body or the
+		// character motor stands on.
+		public static bool RaycastSolid (Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
+		{
+			return Raycast (origin, direction, out hitInfo, distance, true);
+		}
+
+		static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, bool solidOnly)
+		{
 			hitInfo = new RaycastHit ();
 			Vector3 dir = direction.normalized;
 			bool found = false;
 			foreach (Collider c in Colliders ()) {
+				if (solidOnly && c.isTrigger)
+					continue;
 				Vector3 min, max;
 				c.Box (out min, out max);
 				float enter = 0, exit = float.PositiveInfinity;

@@ -103,22 +103,26 @@ public class BreakableTests : Level
 	}
 
 	[Fact]
-	public void AFallingBlockVanishesAfterItIsTouchedAndComesBack ()
+	public void ThePlayerStandsOnACrumblingBlockUntilItGivesWayAndItComesBack ()
 	{
-		Spawn ();
-		GameObject go = Trigger ("falling", 0, 0, 1, 1);
+		GameObject go = Trigger ("falling", 0, 2.1f, 1, 1);
 		go.AddComponent<Renderer> ();
 		FallingBlock block = go.AddComponent<FallingBlock> ();
 		block.deadModelPrefab = EffectOf<Rigidbody> ("falling pieces");
 		block.particlePrefab = Effect ("dust");
-		block.childCollider = Block ("top", 0, 0.5f, 1, 0.1f).collider;
-		Engine.Frames (2);
+		block.childCollider = Block ("solid", 0, 2, 1, 1).collider;
+		Spawn (y: 3.01f, ready: false);
+		Engine.Frames (40);
 		Assert.True (block.begunCountdown);
-		Engine.Frames (60);
+		Assert.True (motor.grounded);
+		Assert.Equal (3.01f, player.transform.position.y, 2);
+		Engine.Frames (20);
 		Assert.False (go.renderer.enabled);
 		Assert.False (block.childCollider.enabled);
 		Assert.Equal (1, Count ("falling pieces"));
-		Engine.Frames (160);
+		Engine.Frames (50);
+		Assert.Equal (0.01f, player.transform.position.y, 2);
+		Engine.Frames (100);
 		Assert.True (go.renderer.enabled);
 	}
 
@@ -173,7 +177,7 @@ public class ProjectileTests : Level
 		ai.pointsPopup = EffectOf<TextMesh> ("popup");
 		ai.deadModelPrefab = EffectOf<Rigidbody> ("dead enemy");
 		GameObject thrown = Trigger ("ice block", 3, 0, 0.5f, 0.5f);
-		thrown.AddComponent<Rigidbody> ().velocity = new Vector3 (3, 0, 0);
+		thrown.AddComponent<Rigidbody> ().velocity = new Vector3 (10, 0, 0);
 		ThrownObject thrownObject = thrown.AddComponent<ThrownObject> ();
 		thrownObject.hitParticle = Effect ("shards");
 		thrownObject.pointsPopup = ai.pointsPopup;
@@ -211,6 +215,19 @@ public class PlatformTests : Level
 		Assert.True (round.transform.position.y > 13);
 		Engine.Frames (100);
 		Assert.InRange (round.transform.position.y, 12, 15.1f);
+	}
+
+	[Fact]
+	public void ThePlayerRidesAMovingPlatform ()
+	{
+		PlatformMove platform = Block ("platform", 0, 3, 2, 0.5f).AddComponent<PlatformMove> ();
+		Spawn (y: 3.76f, ready: false);
+		Engine.Frames (20);
+		float offset = player.transform.position.x - platform.transform.position.x;
+		Engine.Frames (21);
+		Assert.True (platform.transform.position.x > 1);
+		Assert.Equal (offset, player.transform.position.x - platform.transform.position.x, 1);
+		Assert.Equal (3.76f, player.transform.position.y, 2);
 	}
 
 	[Fact]

@@ -130,6 +130,7 @@ public class EnemyTests : Level
 		flyer.areaX = 4;
 		flyer.areaY = 4;
 		flyer.collider.isTrigger = true;
+		flyer.rigidbody.useGravity = false;
 		player.transform.position = new Vector3 (-20, 0.01f, 0);
 		Engine.Frames (250);
 		Assert.Equal (0, flyer.directionToGo);
@@ -222,11 +223,32 @@ public class EnemyTests : Level
 	}
 
 	[Fact]
-	public void WindPushesThePlayer ()
+	public void ASlainWalkersRagdollFallsOntoTheCatchFloorAndIsRemoved ()
+	{
+		Spawn ();
+		EnemyAI1 walker = Enemy<EnemyAI1> ("enemy", 10, 0);
+		walker.deadModelPrefab.gameObject.AddComponent<Collider> ();
+		Trigger ("catch floor", 10, -10, 40, 1).AddComponent<ObjectCatchFloor> ().collider.size = new Vector3 (40, 1, 40);
+		Engine.Frames (20);
+		Assert.Equal (0, walker.transform.position.y, 2);
+		walker.Die ();
+		Engine.Frames (20);
+		Rigidbody ragdoll = Find<Rigidbody> (body => body.name == "dead deadModelPrefab");
+		Assert.True (ragdoll.transform.position.y > 0.5f);
+		Engine.Frames (150);
+		Assert.False (ragdoll);
+	}
+
+	[Fact]
+	public void WindPushesThePlayerAndAnUpdraftLiftsHim ()
 	{
 		Spawn ();
 		Trigger ("wind", 0, 0, 4, 3).AddComponent<WindZoneAI> ().directionOfWind = 1;
 		Engine.Frames (20);
 		Assert.True (player.transform.position.x > 0.5f);
+		Trigger ("updraft", 10, 2, 4, 6).AddComponent<WindZoneAI> ().directionOfWind = 2;
+		player.transform.position = new Vector3 (10, 0.01f, 0);
+		Engine.Frames (20);
+		Assert.True (player.transform.position.y > 0.5f);
 	}
 }
