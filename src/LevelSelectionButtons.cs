@@ -468,7 +468,7 @@ public class LevelSelectionButtons : MonoBehaviour {
 		}
 
 		//trophies
-		if(scoresButtonImage) {
+		if(isScoresVisible) {
 			if(ControlBasics.touchingScreen && trophyButtonImage.transform.position.y > startY + 0.1f && trophyButtonImage.enabled && Input.GetMouseButtonUp(0) && trophyButtonImage.HitTest(Input.mousePosition)) {
 				ControlBasics.PlaySound(audioClick);
 				ControlBasics.touchingScreen = false;

@@ -20,14 +20,14 @@ public class LevelsController : MonoBehaviour
         lvlModel.LoadContentModelFromXML("LevelsModel");
 
 
-        // The first level in the list is always unlocked, and always under mode 0 whatever
-        // ControlBasics.gameplayMode is.
+        // The first level in the list is always unlocked, under the current gameplay mode that
+        // the check below reads.
         bool unlockNext = true;
         foreach (LevelClass level in lvlModel.levelsList)
         {
             if (unlockNext)
             {
-                PlayerPrefs.SetString("Level 0 " + level.fileName, "unlocked");
+                PlayerPrefs.SetString("Level " + ControlBasics.gameplayMode + " " + level.fileName, "unlocked");
                 unlockNext = false;
             }
 

@@ -185,12 +185,6 @@ public class LevelsListCamera : MonoBehaviour
 		{
 			introImage.enabled = true;
 		}
-
-		if (enableIntro && ControlBasics.touchingScreen && introCounter < 450 && Input.GetMouseButtonUp(0))
-		{
-			enableIntro = false;
-			ControlBasics.touchingScreen = false;
-		}
 	}
 
 	void Update()
@@ -341,6 +335,13 @@ public class LevelsListCamera : MonoBehaviour
 				ControlBasics.touchingScreen = false;
 				gameControl.LoadLevel("help");
 			}
+		}
+
+		// Checked every frame, since the one-frame release can fall between physics steps.
+		if (enableIntro && ControlBasics.touchingScreen && introCounter < 450 && Input.GetMouseButtonUp(0))
+		{
+			enableIntro = false;
+			ControlBasics.touchingScreen = false;
 		}
 	}
 }

@@ -12,9 +12,9 @@ public class MusicPlayerSingleton : MonoBehaviour
 
 	/// <summary>
 	/// The first instance persists across scene loads and later copies destroy themselves.
-	/// GetInstance is null until a Start has run.
+	/// Runs in Awake, so GetInstance is set before any MusicManager's Start.
 	/// </summary>
-	void Start()
+	void Awake()
 	{
 		if (instance != null && instance != this)
 		{

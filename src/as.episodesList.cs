@@ -89,16 +89,6 @@ public class EpisodesList : UnityEngine.MonoBehaviour
             introImage.enabled = false;
             UnityEngine.PlayerPrefs.SetInt("IntroWatchedd", 1);
         }
-        // Skipping is allowed only after 150 steps (counter below 450). A release ends the intro
-        // and consumes the touch.
-        if (enableIntro && ControlBasics.touchingScreen) {
-            if (introCounter < 450) {
-                if (UnityEngine.Input.GetMouseButtonUp (0)) {
-                    enableIntro = false;
-                    ControlBasics.touchingScreen = false;
-                }
-            }
-        }
     }
     
     void  Update ()
@@ -184,6 +174,17 @@ public class EpisodesList : UnityEngine.MonoBehaviour
                         ControlBasics.touchingScreen = false;
                         gameControl.LoadLevel("achievements");
                     }
+                }
+            }
+        }
+        // Skipping is allowed only after 150 steps (counter below 450). A release ends the intro
+        // and consumes the touch. It is checked every frame, since the one-frame release can fall
+        // between physics steps.
+        if (enableIntro && ControlBasics.touchingScreen) {
+            if (introCounter < 450) {
+                if (UnityEngine.Input.GetMouseButtonUp (0)) {
+                    enableIntro = false;
+                    ControlBasics.touchingScreen = false;
                 }
             }
         }

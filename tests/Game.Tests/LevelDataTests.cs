@@ -21,6 +21,8 @@ public class LevelsControllerTests : World
 		Assert.False (list [1].unlocked);
 		Assert.False (list [1].done);
 		Assert.Equal (18, list.First (l => l.episode == "1").number);
+		ControlBasics.gameplayMode = 1;
+		Assert.True (levels.GetLevelsList () [0].unlocked);
 	}
 
 	[Fact]

@@ -41,7 +41,11 @@ public class MusicTests : World
 	public void OnePlayerSurvivesLoadsAndChangesOnlyToADifferentClipAndFollowsTheSwitch ()
 	{
 		MusicManager music = null;
-		Engine.RegisterScene ("a", () => music = Scenes.Music ("menu music"));
+		Engine.RegisterScene ("a", () => {
+			music = new GameObject ("music").AddComponent<MusicManager> ();
+			music.newMusic = Scenes.Clip ("menu music");
+			new GameObject ("musicPlayer").AddComponent<AudioSource> ().gameObject.AddComponent<MusicPlayerSingleton> ();
+		});
 		Engine.RegisterScene ("b", () => music = Scenes.Music ("menu music"));
 		Engine.RegisterScene ("c", () => music = Scenes.Music ("cave music"));
 		Engine.LoadScene ("a");
