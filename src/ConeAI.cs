@@ -39,6 +39,12 @@ public class ConeAI : MonoBehaviour
 
     private void OnTriggerStay(Collider other)
     {
+        // A cone that has died already waits for its destroy, and several physics steps can
+        // come first in one slow frame; it neither scores nor hurts again.
+        if (!this.isAlive)
+        {
+            return;
+        }
         // A falling cone breaks on any trigger contact. It hurts the player unless they are
         // slashing.
         if (this.isHostile)

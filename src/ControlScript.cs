@@ -148,6 +148,10 @@ public class ControlScript : MonoBehaviour
 				/// Instantiate a rocket object.
 				/// </summary>
 				public void SpawnRocket(){
+								// A second pickup replaces the one still mounted.
+								if(mountedRocket!=null){
+												Destroy(mountedRocket);
+								}
 								mountedRocket =(GameObject) Instantiate(rocketPrefab,transform.position,transform.rotation);
 								powerupRocketTimer=125;
 				}
@@ -155,6 +159,10 @@ public class ControlScript : MonoBehaviour
 				/// Instantiate a hammer object.
 				/// </summary>
 				public void SpawnHammer(){
+								// A second pickup replaces the one still mounted.
+								if(mountedHammer!=null){
+												Destroy(mountedHammer);
+								}
 								mountedHammer =(GameObject) Instantiate(hammerPrefab,transform.position,transform.rotation);
 								powerupHammerTimer=500;
 				}
@@ -335,7 +343,7 @@ public class ControlScript : MonoBehaviour
 																}
 												}
 												motor.movement.velocity=new Vector3(motor.movement.velocity.x,climbMove,0f);
-								}else{
+								}else if(!hasRocket){
 												motor.movement.gravity=startGravity-slideAntigravity;	
 								}
 						

@@ -118,7 +118,7 @@ public class GameHud : MonoBehaviour
         this.progressSelectorImage.enabled = false;
     }
 
-    void OnApplicationPause()
+    void OnApplicationPause(bool pauseStatus)
     {
         // Unity can call this before Start, so the controller is looked up here if it is still
         // missing.
@@ -128,7 +128,11 @@ public class GameHud : MonoBehaviour
             gameControl = (ControlBasics)gameControlObj.GetComponent(typeof(ControlBasics));
         }
 
-        gameControl.isPaused = true;
+        // Only going to the background pauses; the call on start and on resume does not.
+        if (pauseStatus)
+        {
+            gameControl.isPaused = true;
+        }
     }
 
 	void FixedUpdate ()

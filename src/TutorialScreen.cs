@@ -15,10 +15,12 @@ public class TutorialScreen : MonoBehaviour {
 	
 	private ControlBasics gameControl;
 	private float counterTime;
+	private float lastRealtime;
 	// Use this for initialization
 	void Start () {
 		GameObject GC = GameObject.FindWithTag("gameControl");
 		gameControl = (ControlBasics)GC.GetComponent(typeof(ControlBasics));
+		lastRealtime = Time.realtimeSinceStartup;
 		
 		
 		// An unset key reads as 0, so the tutorial shows until it has been dismissed once.
@@ -42,9 +44,10 @@ public class TutorialScreen : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Adds the fixed timestep rather than the frame time, so the one-second delay counts
-		// frames times the fixed step.
-		counterTime += Time.fixedDeltaTime;
+		// Real time, since time stands still while the tutorial shows, so the one-second delay
+		// is the same at any frame rate.
+		counterTime += Time.realtimeSinceStartup - lastRealtime;
+		lastRealtime = Time.realtimeSinceStartup;
 		if (gameControl.isTutorialShown){
 			if (Input.GetMouseButton(0)){
 				if (counterTime > 1){

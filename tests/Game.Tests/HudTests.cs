@@ -48,6 +48,14 @@ public class GameHudTests : Level
 	[Fact]
 	public void ThePauseButtonPausesAndResumeRestartAndExitDoWhatTheySay ()
 	{
+		Engine.PauseApplication (false);
+		Engine.Frame ();
+		Assert.False (control.isPaused);
+		Engine.PauseApplication (true);
+		Engine.Frame ();
+		Assert.True (control.isPaused);
+		Tap (hud.buttonResume);
+		Assert.False (control.isPaused);
 		Tap (hud.pausedButtonImage);
 		Assert.True (control.isPaused);
 		Assert.Equal (0, Time.timeScale);

@@ -135,6 +135,7 @@ public class PlayerTests : Level
 		Assert.False (stats.isPoweruppedJump);
 
 		player.SpawnRocket ();
+		player.SpawnRocket ();
 		Engine.Frames (10);
 		Assert.True (player.hasRocket);
 		Assert.True (player.transform.position.y > 0.5f);
@@ -143,6 +144,7 @@ public class PlayerTests : Level
 		Assert.Equal (0, Count ("rocket"));
 		Assert.Equal (1, Count ("dead rocket"));
 
+		player.SpawnHammer ();
 		player.SpawnHammer ();
 		Engine.Frame ();
 		Assert.True (player.hasPowerHammer);
