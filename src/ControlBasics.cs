@@ -16,7 +16,7 @@ public class ControlBasics : MonoBehaviour {
 
 	public static bool isDevelopement = false;
 
-	public static int gameplayMode = 0;
+	public static int gameplayMode = GameplayMode.NormalPlay;
 
 	public bool isTutorialShown;
 	public static string episodeName = string.Empty;
@@ -210,8 +210,8 @@ public class ControlBasics : MonoBehaviour {
 				}
 		}
 
-		// Pausing freezes time only while gameState is 0.
-		if(isPaused && gameState == 0)
+		// Pausing freezes time only while gameState is Playing.
+		if(isPaused && gameState == GameState.Playing)
 		{
 			Time.timeScale = 0;
 		}

@@ -219,7 +219,7 @@ public class ControlScript : MonoBehaviour
 								// Walk-away counting starts only when the level is won but the
 								// middle part is not yet done. The thresholds below (50, 120, 150,
 								// 650) are in fixed steps.
-								if(gameControl.gameState==2 && !gameControl.isMiddleFinished){
+								if(gameControl.gameState==GameState.ScreenResults && !gameControl.isMiddleFinished){
 												walkAwayCounter++;
 								}
 						
@@ -488,10 +488,10 @@ public class ControlScript : MonoBehaviour
 															}
 															motor.jumping.baseHeight=jumpHeightBase;
 												}
-												if(gameControl.gameState==1){
+												if(gameControl.gameState==GameState.GameOver){
 																shouldBeAnimate=false;
 												}
-												if(gameControl.gameState==2){
+												if(gameControl.gameState==GameState.ScreenResults){
 																shouldBeAnimate=false;
 												}
 						
@@ -693,7 +693,7 @@ public class ControlScript : MonoBehaviour
 												}
 						
 												// happy ending part
-												if(gameControl.gameState==2)
+												if(gameControl.gameState==GameState.ScreenResults)
 												{
 																//level is cleared
 																if(gameControl.isMiddleFinished)
@@ -1115,7 +1115,7 @@ public class ControlScript : MonoBehaviour
 				public void DetectEdges(){
 						
 								// only in jungle mode
-								if(ControlBasics.gameplayMode==0){
+								if(ControlBasics.gameplayMode==GameplayMode.NormalPlay){
 												// Diagonal rays one unit down-forward from half a
 												// unit below the center detect missing ground ahead.
 												// The counter is armed only when the edge state

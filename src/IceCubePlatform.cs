@@ -32,7 +32,7 @@ public class IceCubePlatform : MonoBehaviour {
 	/// Sprawdzanie czy zaszy³y coœ zmiany (wykonywane raz na klatkê).
 	/// </summary>
 	void Update(){
-		if(gameControl.gameState == 0 && !gameControl.isPaused && water.isRising){ //Je¿eli skrypt "gameControl" wskazuje na trwaj¹c¹ grê...
+		if(gameControl.gameState == GameState.Playing && !gameControl.isPaused && water.isRising){ //Je¿eli skrypt "gameControl" wskazuje na trwaj¹c¹ grê...
       			
 			timePassed += Time.deltaTime;
 			// Clamping timePassed keeps the float from growing without bound once rising has

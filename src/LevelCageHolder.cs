@@ -76,7 +76,7 @@ public class LevelCageHolder : MonoBehaviour {
 						ControlBasics.touchingScreen=false;
 						// Replaying with reloadPlane uses mode 0 for normal levels; mode2Text
 						// gives mode 1.
-						ControlBasics.gameplayMode=0;
+						ControlBasics.gameplayMode=GameplayMode.NormalPlay;
 						// The list's scroll position is saved under the episode's key so
 						// LevelsList can restore it when the menu is opened again.
 						PlayerPrefs.SetFloat("MenuPos "+ControlBasics.episodeName,ControlBasics.tempPos);
@@ -86,7 +86,7 @@ public class LevelCageHolder : MonoBehaviour {
 					if(mode2Text.collider.Equals(hit.collider) && ControlBasics.touchingScreen){
 						ControlBasics.PlaySound(audioClick);
 						ControlBasics.touchingScreen=false;
-						ControlBasics.gameplayMode=1;
+						ControlBasics.gameplayMode=GameplayMode.EasyFast;
 						PlayerPrefs.SetFloat("MenuPos "+ControlBasics.episodeName,ControlBasics.tempPos);
 						gameControl.LoadLevel(level.fileName);
 						
@@ -110,7 +110,7 @@ public class LevelCageHolder : MonoBehaviour {
 					if(reloadPlane.collider.Equals(hit.collider) && ControlBasics.touchingScreen){
 						ControlBasics.PlaySound(audioClick);
 						ControlBasics.touchingScreen=false;
-						ControlBasics.gameplayMode=0;
+						ControlBasics.gameplayMode=GameplayMode.NormalPlay;
 						PlayerPrefs.SetFloat("MenuPos "+ControlBasics.episodeName,ControlBasics.tempPos);
 						gameControl.LoadLevel(level.fileName);
 						
@@ -124,7 +124,7 @@ public class LevelCageHolder : MonoBehaviour {
 					if(mode1Text.collider.Equals(hit.collider) && ControlBasics.touchingScreen){
 						ControlBasics.PlaySound(audioClick);
 						ControlBasics.touchingScreen=false;
-						ControlBasics.gameplayMode=0;
+						ControlBasics.gameplayMode=GameplayMode.NormalPlay;
 						PlayerPrefs.SetFloat("MenuPos "+ControlBasics.episodeName,ControlBasics.tempPos);
 						gameControl.LoadLevel(level.fileName);
 						
@@ -144,7 +144,7 @@ public class LevelCageHolder : MonoBehaviour {
 					if(mode1Text.collider.Equals(hit.collider) && ControlBasics.touchingScreen){
 						ControlBasics.PlaySound(audioClick);
 						ControlBasics.touchingScreen=false;
-						ControlBasics.gameplayMode=0;
+						ControlBasics.gameplayMode=GameplayMode.NormalPlay;
 						PlayerPrefs.SetFloat("MenuPos "+ControlBasics.episodeName,ControlBasics.tempPos);
 						gameControl.LoadLevel(level.fileName);
 						

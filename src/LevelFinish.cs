@@ -40,7 +40,7 @@ public class LevelFinish : MonoBehaviour {
 		// Timer counts fixed steps, about 0.02 s each, so 60 ticks is roughly 1.2 s and the whole
 		// scene is frame-rate independent.
 		if(!middleFinish){
-			if(gameControl.gameState == 2){
+			if(gameControl.gameState == GameState.ScreenResults){
 				if(timer>50 && timer<120){
 					if(timer > 60){ 	// odwleczenie animacji 
 						if(!animation3d.animation.IsPlaying("hugloop")){ //Je¿eli animacja "hugloop" nie zosta³a odtworzona
@@ -78,7 +78,7 @@ public class LevelFinish : MonoBehaviour {
 				}			
 			}
 		} else {
-			if(gameControl.gameState == 2){
+			if(gameControl.gameState == GameState.ScreenResults){
 				// At a middle exit the bubble, hidden at start, appears about 1 s after the player
 				// arrives.
 				if(timer>50){ // Czas od wciœniêcia wylotu
@@ -98,7 +98,7 @@ public class LevelFinish : MonoBehaviour {
 			if(middleFinish){
 				gameControl.isMiddleFinished = true; //Warunek koñca po drodze.
 			}
-			gameControl.gameState = 2; //Koniec gry.
+			gameControl.gameState = GameState.ScreenResults; //Koniec gry.
 			
 			AchievementsController.Earn("The beginning");
 			if(ControlBasics.episodeName=="1"){
@@ -109,7 +109,7 @@ public class LevelFinish : MonoBehaviour {
 			// 151.
 			if(ControlBasics.gameplayMode == 10){
 				playerStats.finalPoints = playerStats.points*2; //Podwojenie punkty dla hardcore.
-			} else if (ControlBasics.gameplayMode == 1){
+			} else if (ControlBasics.gameplayMode == GameplayMode.EasyFast){
 				playerStats.finalPoints = ((int)(playerStats.points*1.5f)); //Wzrostanie o po³owê punkty dla high level.
 			} else {
 				playerStats.finalPoints = playerStats.points;

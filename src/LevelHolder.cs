@@ -55,7 +55,7 @@ public class LevelHolder : MonoBehaviour {
 				// finger after scrolling does not open the entry under it.
 				if (isPressing && Input.GetMouseButtonUp(0) && mode1Text.HitTest(Input.mousePosition) && ControlBasics.touchingScreen){
 					ControlBasics.touchingScreen=false;
-					ControlBasics.gameplayMode=0;
+					ControlBasics.gameplayMode=GameplayMode.NormalPlay;
 					PlayerPrefs.SetFloat("MenuPos "+ControlBasics.episodeName,ControlBasics.tempPos);
 					gameControl.LoadLevel(level.fileName);
 					
@@ -67,7 +67,7 @@ public class LevelHolder : MonoBehaviour {
 					mode2Bg.enabled=true;
 					if (isPressing && Input.GetMouseButtonUp(0) && mode2Text.HitTest(Input.mousePosition) && ControlBasics.touchingScreen){
 						ControlBasics.touchingScreen=false;
-						ControlBasics.gameplayMode=1;
+						ControlBasics.gameplayMode=GameplayMode.EasyFast;
 						PlayerPrefs.SetFloat("MenuPos "+ControlBasics.episodeName,ControlBasics.tempPos);
 						gameControl.LoadLevel(level.fileName);
 						
@@ -90,7 +90,7 @@ public class LevelHolder : MonoBehaviour {
 				mode1Bg.enabled=true;
 				if (isPressing && Input.GetMouseButtonUp(0) && mode1Text.HitTest(Input.mousePosition) && ControlBasics.touchingScreen){
 					ControlBasics.touchingScreen=false;
-					ControlBasics.gameplayMode=0;
+					ControlBasics.gameplayMode=GameplayMode.NormalPlay;
 					PlayerPrefs.SetFloat("MenuPos "+ControlBasics.episodeName,ControlBasics.tempPos);
 					gameControl.LoadLevel(level.fileName);
 					

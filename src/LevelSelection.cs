@@ -96,10 +96,10 @@ public class LevelSelection : MonoBehaviour
 		
 		// Difficulty label follows the stored mode: 0 easy, 1 cold, 10 ice cold; any other value
 		// leaves the label empty.
-		if (ControlBasics.gameplayMode==0)
+		if (ControlBasics.gameplayMode==GameplayMode.NormalPlay)
 			diffName = "easy";
 		
-		if (ControlBasics.gameplayMode==1)
+		if (ControlBasics.gameplayMode==GameplayMode.EasyFast)
 			diffName = "cold";
 		
 		if (ControlBasics.gameplayMode==10)
@@ -436,8 +436,8 @@ public class LevelSelection : MonoBehaviour
 				{
 					ControlBasics.PlaySound(menuCrush);
 					ControlBasics.touchingScreen = false;
-					ControlBasics.gameplayMode = 0;
-					PlayerPrefs.SetInt("gameplayMode",0);
+					ControlBasics.gameplayMode = GameplayMode.NormalPlay;
+					PlayerPrefs.SetInt("gameplayMode",GameplayMode.NormalPlay);
 					// Saving the row index lets this cave reopen with the same level selected.
 					PlayerPrefs.SetFloat("MenuPos "+ControlBasics.episodeName,levelPos);
 					gameControl.LoadLevel(selectedLevel.fileName);
@@ -452,8 +452,8 @@ public class LevelSelection : MonoBehaviour
 				{
 					ControlBasics.PlaySound(menuCrush);
 					ControlBasics.touchingScreen = false;
-					ControlBasics.gameplayMode = 1;
-					PlayerPrefs.SetInt("gameplayMode",1);
+					ControlBasics.gameplayMode = GameplayMode.EasyFast;
+					PlayerPrefs.SetInt("gameplayMode",GameplayMode.EasyFast);
 					PlayerPrefs.SetFloat("MenuPos "+ControlBasics.episodeName,levelPos);
 					gameControl.LoadLevel(selectedLevel.fileName);
 				}

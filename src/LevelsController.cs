@@ -130,7 +130,7 @@ public class LevelsController : MonoBehaviour
             {
                 if (level.episode == episode.name)
                 {
-                    if (PlayerPrefs.GetString("Level " + 0 + " " + level.fileName) != "" || PlayerPrefs.GetString("Level " + 1 + " " + level.fileName) != "" || PlayerPrefs.GetString("Level " + 10 + " " + level.fileName) != "" || ControlBasics.isDevelopement)
+                    if (PlayerPrefs.GetString("Level " + GameplayMode.NormalPlay + " " + level.fileName) != "" || PlayerPrefs.GetString("Level " + GameplayMode.EasyFast + " " + level.fileName) != "" || PlayerPrefs.GetString("Level " + 10 + " " + level.fileName) != "" || ControlBasics.isDevelopement)
                     {
                         episode.unlocked = true;
                     }

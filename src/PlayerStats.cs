@@ -75,7 +75,7 @@ public class PlayerStats : MonoBehaviour {
 		
 		// Destroy takes effect at the end of the frame, so the gameControl call below still runs.
 		Destroy (gameObject);
-		gameControl.gameState = 1;
+		gameControl.gameState = GameState.GameOver;
 		
 		AchievementsController.Earn ("Again and again", 30);
 	}

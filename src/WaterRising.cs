@@ -30,13 +30,13 @@ public class WaterRising : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Rising only runs during game state 0 and while not paused.
-		if (gameControl.gameState == 0){
+		if (gameControl.gameState == GameState.Playing){
 			if (!gameControl.isPaused){
 				if (transform.position.y < endHeight){
 					isRising = true;
 					// Mode 1 rises at half speed, mode 10 at full speed, mode 0 at one eighth.
 					// Other modes never rise.
-					if (ControlBasics.gameplayMode == 1){
+					if (ControlBasics.gameplayMode == GameplayMode.EasyFast){
 				    	timePassed += Time.deltaTime;
 						if(timePassed >= timeTillStart){
 							transform.Translate(new Vector3(0,risingSpeed * Time.deltaTime / 2,0));
@@ -52,7 +52,7 @@ public class WaterRising : MonoBehaviour {
 							timePassed = timeTillStart;
 				    	}
 					}
-					if (ControlBasics.gameplayMode == 0){
+					if (ControlBasics.gameplayMode == GameplayMode.NormalPlay){
 				    	timePassed += Time.deltaTime;
 						if(timePassed >= timeTillStart){
 							transform.Translate(new Vector3(0,risingSpeed * Time.deltaTime / 8,0));
