@@ -22,7 +22,7 @@ public class BallSpawn : MonoBehaviour
 
     private void Update()
     {
-        if (Mathf.Abs((float) (Camera.mainCamera.transform.position.y - base.transform.position.y)) < this.activationDistance)
+        if (Mathf.Abs(Camera.mainCamera.transform.position.y - base.transform.position.y) < this.activationDistance)
         {
             this.timeCount += Time.deltaTime;
             if (this.timeCount > this.spawnTime)

@@ -68,8 +68,8 @@ public class ConeAI : MonoBehaviour
             stats2.AddPointsEnemies(this.pointsToAdd);
             TextMesh mesh = (TextMesh) Object.Instantiate(this.pointsPopup, new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 2f), base.transform.rotation);
             mesh.text = "+" + this.pointsToAdd;
-            mesh.rigidbody.AddForceAtPosition(-base.transform.forward * ((float) UnityEngine.Random.Range(1, 2)), base.transform.position + (base.transform.up * ((float) UnityEngine.Random.Range(2, 6))), ForceMode.Impulse);
-            mesh.rigidbody.AddRelativeForce(new Vector3((float) UnityEngine.Random.Range(-40, 40), 250f, 0f));
+            mesh.rigidbody.AddForceAtPosition(-base.transform.forward * UnityEngine.Random.Range(1, 2), base.transform.position + (base.transform.up * UnityEngine.Random.Range(2, 6)), ForceMode.Impulse);
+            mesh.rigidbody.AddRelativeForce(new Vector3(UnityEngine.Random.Range(-40, 40), 250f, 0f));
             this.Die();
         }
     }

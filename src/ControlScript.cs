@@ -304,7 +304,7 @@ public class ControlScript : MonoBehaviour
 												// Gravity returns to base minus slide antigravity.
 												// The climbing block below may set it again to 0 in
 												// the same step.
-												motor.movement.gravity=startGravity-slideAntigravity;;
+												motor.movement.gravity=startGravity-slideAntigravity;
 												if(mountedRocket!=null){
 																// On expiry, the mounted rocket is replaced by a
 																// loose physics copy with random impulse and torque.

@@ -24,7 +24,7 @@ public class DebrisScript : MonoBehaviour
 
     private void Start()
     {
-        this.moveX = UnityEngine.Random.Range((float) -0.01f, (float) 0.01f);
-        this.moveY = UnityEngine.Random.Range((float) 0.02f, (float) 0.03f);
+        this.moveX = UnityEngine.Random.Range(-0.01f, 0.01f);
+        this.moveY = UnityEngine.Random.Range(0.02f, 0.03f);
     }
 }

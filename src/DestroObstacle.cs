@@ -23,8 +23,8 @@ public class DestroObstacle : MonoBehaviour
         stats.AddPointsEnemies(this.numberOfPoints);
         TextMesh mesh = (TextMesh) Object.Instantiate(this.pointsPopup, new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 2f), base.transform.rotation);
         mesh.text = "+" + this.numberOfPoints;
-        mesh.rigidbody.AddForceAtPosition(-base.transform.forward * ((float) Random.Range(1, 2)), base.transform.position + (base.transform.up * ((float) Random.Range(2, 6))), ForceMode.Impulse);
-        mesh.rigidbody.AddRelativeForce(new Vector3((float) Random.Range(-40, 40), 250f, 0f));
+        mesh.rigidbody.AddForceAtPosition(-base.transform.forward * Random.Range(1, 2), base.transform.position + (base.transform.up * Random.Range(2, 6)), ForceMode.Impulse);
+        mesh.rigidbody.AddRelativeForce(new Vector3(Random.Range(-40, 40), 250f, 0f));
         Object.Destroy(base.gameObject);
     }
 

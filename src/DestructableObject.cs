@@ -63,8 +63,8 @@ public class DestructableObject : MonoBehaviour
                 mesh.text = "+" + this.numberOfPoints;
                 // Random.Range(1, 2) with int arguments always returns 1, so this impulse has a
                 // fixed size.
-                mesh.rigidbody.AddForceAtPosition(-base.transform.forward * ((float) Random.Range(1, 2)), base.transform.position + (base.transform.up * ((float) Random.Range(2, 6))), ForceMode.Impulse);
-                mesh.rigidbody.AddRelativeForce(new Vector3((float) Random.Range(-40, 0x66), 150f, 0f));
+                mesh.rigidbody.AddForceAtPosition(-base.transform.forward * Random.Range(1, 2), base.transform.position + (base.transform.up * Random.Range(2, 6)), ForceMode.Impulse);
+                mesh.rigidbody.AddRelativeForce(new Vector3(Random.Range(-40, 102), 150f, 0f));
                 Object.Instantiate(this.blockExplodePrefab, new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z), base.transform.rotation);
                 ControlBasics.PlaySound(this.hitSound);
                 // Destroy only takes effect at the end of the frame, so the code below can still
@@ -77,8 +77,8 @@ public class DestructableObject : MonoBehaviour
                 }
                 Rigidbody rigidbody = (Rigidbody) Object.Instantiate(this.deadModelPrefab, base.transform.position, base.transform.rotation);
                 rigidbody.AddTorque(Vector3.up * 7f);
-                rigidbody.AddForceAtPosition(-base.transform.forward * ((float) Random.Range(1, 2)), base.transform.position + (base.transform.up * ((float) Random.Range(2, 6))), ForceMode.Impulse);
-                rigidbody.AddRelativeForce(new Vector3((float) Random.Range(70, 0x84), 350f, 0f));
+                rigidbody.AddForceAtPosition(-base.transform.forward * Random.Range(1, 2), base.transform.position + (base.transform.up * Random.Range(2, 6)), ForceMode.Impulse);
+                rigidbody.AddRelativeForce(new Vector3(Random.Range(70, 132), 350f, 0f));
                 // A plain hit ends the jump; the rocket and the hammer keep the player moving.
                 if (!this.controlScript.hasRocket && !this.controlScript.hasPowerHammer)
                 {
@@ -115,8 +115,8 @@ public class DestructableObject : MonoBehaviour
         ControlBasics.PlaySound(this.hitSound);
         Rigidbody rigidbody = (Rigidbody) Object.Instantiate(this.deadModelPrefab, base.transform.position, base.transform.rotation);
         rigidbody.AddTorque(Vector3.up * 7f);
-        rigidbody.AddForceAtPosition(-base.transform.forward * ((float) Random.Range(1, 2)), base.transform.position + (base.transform.up * ((float) Random.Range(2, 6))), ForceMode.Impulse);
-        rigidbody.AddRelativeForce(new Vector3((float) Random.Range(70, 0x84), 350f, 0f));
+        rigidbody.AddForceAtPosition(-base.transform.forward * Random.Range(1, 2), base.transform.position + (base.transform.up * Random.Range(2, 6)), ForceMode.Impulse);
+        rigidbody.AddRelativeForce(new Vector3(Random.Range(70, 132), 350f, 0f));
         Object.Destroy(base.gameObject);
     }
 
@@ -124,7 +124,7 @@ public class DestructableObject : MonoBehaviour
     {
         // Cones spawn only while the player is within 14 units vertically, so blocks off screen
         // stay idle.
-        if ((this.isSpawningCones && (this.player != null)) && (Mathf.Abs((float) (this.player.transform.position.y - base.transform.position.y)) < 14f))
+        if ((this.isSpawningCones && (this.player != null)) && (Mathf.Abs(this.player.transform.position.y - base.transform.position.y) < 14f))
         {
             this.spawnTimer += Time.deltaTime;
             // The timer resets to zero rather than subtracting, so time past the threshold is

@@ -186,13 +186,13 @@ public class EnemyAI1 : MonoBehaviour
             stats.AddPointsEnemies(this.numberOfPoints);
             TextMesh mesh = (TextMesh) Object.Instantiate(this.pointsPopup, new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 2f), base.transform.rotation);
             mesh.text = "+" + this.numberOfPoints;
-            mesh.rigidbody.AddForceAtPosition(-base.transform.forward * ((float) Random.Range(1, 2)), base.transform.position + (base.transform.up * ((float) Random.Range(2, 6))), ForceMode.Impulse);
-            mesh.rigidbody.AddRelativeForce(new Vector3((float) Random.Range(-40, 40), 250f, 0f));
+            mesh.rigidbody.AddForceAtPosition(-base.transform.forward * Random.Range(1, 2), base.transform.position + (base.transform.up * Random.Range(2, 6)), ForceMode.Impulse);
+            mesh.rigidbody.AddRelativeForce(new Vector3(Random.Range(-40, 40), 250f, 0f));
             Rigidbody rigidbody = (Rigidbody) Object.Instantiate(this.deadModelPrefab, base.transform.position, base.transform.rotation);
             rigidbody.transform.Rotate(new Vector3(0f, 180f, 180f));
             rigidbody.AddTorque(Vector3.up * 7f);
-            rigidbody.AddForceAtPosition(-base.transform.forward * ((float) Random.Range(1, 2)), base.transform.position + (base.transform.up * ((float) Random.Range(2, 6))), ForceMode.Impulse);
-            rigidbody.AddRelativeForce(new Vector3((float) Random.Range(-40, 0x66), -250f, 40f));
+            rigidbody.AddForceAtPosition(-base.transform.forward * Random.Range(1, 2), base.transform.position + (base.transform.up * Random.Range(2, 6)), ForceMode.Impulse);
+            rigidbody.AddRelativeForce(new Vector3(Random.Range(-40, 102), -250f, 40f));
             rigidbody.angularVelocity = new Vector3(0f, 0f, 270f);
             Object.Destroy(base.gameObject);
             AchievementsController.Earn("I hate nature", 50);

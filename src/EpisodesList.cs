@@ -50,9 +50,8 @@ public class EpisodesList : UnityEngine.MonoBehaviour
             newEpisodeHolder.episode = episode;
             newEpisodeHolder.offsetX = offsetX;
             episodeHolders.Add(newEpisodeHolder);
-            // Subtracting -0.5 adds 0.5, so cards sit half a screen width apart to the right. With
-            // 3 episodes, offsetX ends at 1.5.
-            offsetX = offsetX - - 0.5f;
+            // Cards sit half a screen width apart to the right. With 3 episodes, offsetX ends at 1.5.
+            offsetX = offsetX + 0.5f;
         }
         // Scroll limit in pixels. With 3 episodes and a height of 1000, offset = -(1.5 + 0.8) *
         // 1000 = -2300.

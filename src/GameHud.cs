@@ -791,7 +791,7 @@ public class GameHud : MonoBehaviour
                     if (wasGoldStarParticleInstanced == false)
                     {
                         ControlBasics.PlaySound(pickupSound);
-                        GameObject gObj = (GameObject)Instantiate(endLevelParticlePrefab, Camera.mainCamera.transform.position + new Vector3(0.0f, 0.0f, 0.8f), Camera.mainCamera.transform.rotation);
+                        Instantiate(endLevelParticlePrefab, Camera.mainCamera.transform.position + new Vector3(0.0f, 0.0f, 0.8f), Camera.mainCamera.transform.rotation);
 
                         wasGoldStarParticleInstanced = true;
                     }
@@ -813,7 +813,7 @@ public class GameHud : MonoBehaviour
                 // frame, so reaching gold always blocks the ice effect.
                 if (finalPointsToShow >= playerInfo.finalPoints && wasIceStarParticleInstanced == false && wasGoldStarParticleInstanced == false)
                 {
-                    GameObject gObj = (GameObject)Instantiate(endLevelParticleIcePrefab, Camera.mainCamera.transform.position + new Vector3(0.0f, 0.0f, 0.8f), Camera.mainCamera.transform.rotation);
+                    Instantiate(endLevelParticleIcePrefab, Camera.mainCamera.transform.position + new Vector3(0.0f, 0.0f, 0.8f), Camera.mainCamera.transform.rotation);
 
                     wasIceStarParticleInstanced = true;
                     ControlBasics.PlaySound(crashSound);

@@ -59,7 +59,7 @@ public class LevelsList : MonoBehaviour {
 				l.isVisible=false;
 			}
 			l.isPressing=isPressing;
-			l.transform.position=new Vector3( 1,l.offsetY+-scrollOffsetY/(float)Screen.height, 0.5f);
+			l.transform.position=new Vector3( 1,l.offsetY+-scrollOffsetY/Screen.height, 0.5f);
 		}
 		
 		if(Input.GetMouseButtonDown(0) && isDragging==false){

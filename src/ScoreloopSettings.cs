@@ -42,7 +42,7 @@ public class ScoreloopSettings : MonoBehaviour {
 		
 		// Fields are laid out on a virtual 1200x750 canvas that scales to the real screen; for
 		// example, a 2400-wide screen doubles x.
-		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3((float)Screen.width / 1200.0f, (float)Screen.height / 750.0f, 1.0f));
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width / 1200.0f, Screen.height / 750.0f, 1.0f));
 		
 		userName = GUI.TextField(new Rect(220, 180, 860, 65), userName);
 		userEmail = GUI.TextField(new Rect(220, 300, 860, 65), userEmail);
