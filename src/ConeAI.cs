@@ -63,13 +63,13 @@ public class ConeAI : MonoBehaviour
         }
         else if (other.tag == "Player")
         {
-            PlayerStats stats2 = (PlayerStats) other.GetComponent(typeof(PlayerStats));
-            stats2.AddPoints(this.pointsToAdd);
-            stats2.AddPointsEnemies(this.pointsToAdd);
-            TextMesh mesh = (TextMesh) Object.Instantiate(this.pointsPopup, new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 2f), base.transform.rotation);
-            mesh.text = "+" + this.pointsToAdd;
-            mesh.rigidbody.AddForceAtPosition(-base.transform.forward * UnityEngine.Random.Range(1, 2), base.transform.position + (base.transform.up * UnityEngine.Random.Range(2, 6)), ForceMode.Impulse);
-            mesh.rigidbody.AddRelativeForce(new Vector3(UnityEngine.Random.Range(-40, 40), 250f, 0f));
+            PlayerStats stats = (PlayerStats) other.GetComponent(typeof(PlayerStats));
+            stats.AddPoints(this.pointsToAdd);
+            stats.AddPointsEnemies(this.pointsToAdd);
+            TextMesh popup = (TextMesh) Object.Instantiate(this.pointsPopup, new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 2f), base.transform.rotation);
+            popup.text = "+" + this.pointsToAdd;
+            popup.rigidbody.AddForceAtPosition(-base.transform.forward * UnityEngine.Random.Range(1, 2), base.transform.position + (base.transform.up * UnityEngine.Random.Range(2, 6)), ForceMode.Impulse);
+            popup.rigidbody.AddRelativeForce(new Vector3(UnityEngine.Random.Range(-40, 40), 250f, 0f));
             this.Die();
         }
     }

@@ -943,36 +943,36 @@ public class ControlScript : MonoBehaviour
 							// Does the ray intersect any objects excluding the player layer
 								Vector3 forward = transform.TransformDirection(Vector3.right);
 								Vector3 backward = transform.TransformDirection(Vector3.left);
-								RaycastHit hit;
-								RaycastHit hit2;
+								RaycastHit rightHit;
+								RaycastHit leftHit;
 								// Rays of 1.1 units are cast from the player's center. Only the
 								// one matching the facing direction is used, and tags choose the
 								// target's handler.
-								bool down = Physics.Raycast(transform.position, forward, out hit,1.1f);
-								bool up = Physics.Raycast(transform.position, backward, out hit2,1.1f);
+								bool right = Physics.Raycast(transform.position, forward, out rightHit,1.1f);
+								bool left = Physics.Raycast(transform.position, backward, out leftHit,1.1f);
 								
 								// slash right
 								if(animationDirection==0){
-												if(down)
+												if(right)
 												{//attack
-																if(hit.collider.tag=="enemy"){
-																				EnemyAI1 enemyAI = ((EnemyAI1)hit.collider.GetComponent(typeof(EnemyAI1)));	
+																if(rightHit.collider.tag=="enemy"){
+																				EnemyAI1 enemyAI = ((EnemyAI1)rightHit.collider.GetComponent(typeof(EnemyAI1)));	
 																				enemyAI.Die();
 																}
-																if(hit.collider.tag=="enemy2"){
-																				EnemyAI2 enemyAI = ((EnemyAI2)hit.collider.GetComponent(typeof(EnemyAI2)));	
+																if(rightHit.collider.tag=="enemy2"){
+																				EnemyAI2 enemyAI = ((EnemyAI2)rightHit.collider.GetComponent(typeof(EnemyAI2)));	
 																				enemyAI.Die();
 																}
-																if(hit.collider.tag=="enemy3"){
-																				EnemyAI3 enemyAI = ((EnemyAI3)hit.collider.GetComponent(typeof(EnemyAI3)));	
+																if(rightHit.collider.tag=="enemy3"){
+																				EnemyAI3 enemyAI = ((EnemyAI3)rightHit.collider.GetComponent(typeof(EnemyAI3)));	
 																				enemyAI.Die();
 																}
-																if(hit.collider.tag=="enemy4"){
-																				EnemyAI4 enemyAI = ((EnemyAI4)hit.collider.GetComponent(typeof(EnemyAI4)));																
+																if(rightHit.collider.tag=="enemy4"){
+																				EnemyAI4 enemyAI = ((EnemyAI4)rightHit.collider.GetComponent(typeof(EnemyAI4)));																
 																				enemyAI.Die();																
 																}
-																if(hit.collider.tag=="destroObstacle"){
-																				DestroObstacle destroObstacle = ((DestroObstacle)hit.collider.GetComponent(typeof(DestroObstacle)));																
+																if(rightHit.collider.tag=="destroObstacle"){
+																				DestroObstacle destroObstacle = ((DestroObstacle)rightHit.collider.GetComponent(typeof(DestroObstacle)));																
 																				destroObstacle.Eliminate();	
 																				// Breaking this obstacle makes the player carry it,
 																				// which shows iceObstacleHeld on the next fixed
@@ -980,42 +980,42 @@ public class ControlScript : MonoBehaviour
 																				isCarrying=true;
 																}
 																//bomb
-																if(hit.collider.tag=="chestObject"){
-																				ChestObject destroObstacle = ((ChestObject)hit.collider.GetComponent(typeof(ChestObject)));																
-																				destroObstacle.Die();	
+																if(rightHit.collider.tag=="chestObject"){
+																				ChestObject chestObject = ((ChestObject)rightHit.collider.GetComponent(typeof(ChestObject)));																
+																				chestObject.Die();	
 																}
 												}
 								}
 								
 								// slash left	
 								if(animationDirection==1){
-												if(up)
+												if(left)
 												{//attack
-																if(hit2.collider.tag=="enemy"){
-																				EnemyAI1 enemyAI = ((EnemyAI1)hit2.collider.GetComponent(typeof(EnemyAI1)));	
+																if(leftHit.collider.tag=="enemy"){
+																				EnemyAI1 enemyAI = ((EnemyAI1)leftHit.collider.GetComponent(typeof(EnemyAI1)));	
 																				enemyAI.Die();
 																}
-																if(hit2.collider.tag=="enemy2"){
-																				EnemyAI2 enemyAI = ((EnemyAI2)hit2.collider.GetComponent(typeof(EnemyAI2)));	
+																if(leftHit.collider.tag=="enemy2"){
+																				EnemyAI2 enemyAI = ((EnemyAI2)leftHit.collider.GetComponent(typeof(EnemyAI2)));	
 																				enemyAI.Die();
 																}
-																if(hit2.collider.tag=="enemy3"){
-																				EnemyAI3 enemyAI = ((EnemyAI3)hit2.collider.GetComponent(typeof(EnemyAI3)));	
+																if(leftHit.collider.tag=="enemy3"){
+																				EnemyAI3 enemyAI = ((EnemyAI3)leftHit.collider.GetComponent(typeof(EnemyAI3)));	
 																				enemyAI.Die();
 																}
-																if(hit2.collider.tag=="enemy4"){
-																				EnemyAI4 enemyAI = ((EnemyAI4)hit2.collider.GetComponent(typeof(EnemyAI4)));																
+																if(leftHit.collider.tag=="enemy4"){
+																				EnemyAI4 enemyAI = ((EnemyAI4)leftHit.collider.GetComponent(typeof(EnemyAI4)));																
 																				enemyAI.Die();																
 																}
-																if(hit2.collider.tag=="destroObstacle"){
-																				DestroObstacle destroObstacle = ((DestroObstacle)hit2.collider.GetComponent(typeof(DestroObstacle)));																
+																if(leftHit.collider.tag=="destroObstacle"){
+																				DestroObstacle destroObstacle = ((DestroObstacle)leftHit.collider.GetComponent(typeof(DestroObstacle)));																
 																				destroObstacle.Eliminate();	
 																				isCarrying=true;
 																}
 																//bomb
-																if(hit2.collider.tag=="chestObject"){
-																				ChestObject destroObstacle = ((ChestObject)hit2.collider.GetComponent(typeof(ChestObject)));																
-																				destroObstacle.Die();	
+																if(leftHit.collider.tag=="chestObject"){
+																				ChestObject chestObject = ((ChestObject)leftHit.collider.GetComponent(typeof(ChestObject)));																
+																				chestObject.Die();	
 																}
 												}
 								}
@@ -1077,17 +1077,17 @@ public class ControlScript : MonoBehaviour
 								Vector3 forward = transform.TransformDirection(Vector3.right);
 								Vector3 backward = transform.TransformDirection(Vector3.left);
 								Vector3 down = transform.TransformDirection(Vector3.down);
-								RaycastHit hit;
-								RaycastHit hit2;
-								bool right = Physics.Raycast(transform.position, forward, out  hit2,0.5f);
-								bool left = Physics.Raycast(transform.position, backward, out  hit,0.5f);
+								RaycastHit leftHit;
+								RaycastHit rightHit;
+								bool right = Physics.Raycast(transform.position, forward, out  rightHit,0.5f);
+								bool left = Physics.Raycast(transform.position, backward, out  leftHit,0.5f);
 								bool downIn = Physics.Raycast(transform.position, down, 1.5f);
 								// A slide needs to be airborne, not climbing, moving down or
 								// barely up (y < 0.2), more than 1.5 units above ground, and
 								// facing a tagged wall within 0.5.
 								if(climbingCouter<=0 && !motor.grounded  ){ 
 												if(	motor.movement.velocity.y<0.2f && !downIn){
-																if(	(left && animationDirection==1 && hit.transform && hit.transform.tag=="wallCollider") || (right && animationDirection==0 && hit2.transform && hit2.transform.tag=="wallCollider")){
+																if(	(left && animationDirection==1 && leftHit.transform && leftHit.transform.tag=="wallCollider") || (right && animationDirection==0 && rightHit.transform && rightHit.transform.tag=="wallCollider")){
 																				animation3d.animation.Play ("slide");
 																				// Velocity is zeroed only on the first frame of a
 																				// slide, so the fall starts from rest and then
@@ -1122,13 +1122,13 @@ public class ControlScript : MonoBehaviour
 												// first turns true.
 												Vector3 forwardDown = transform.TransformDirection(Vector3.right+ Vector3.down);
 												Vector3 backwardDown = transform.TransformDirection(Vector3.left+ Vector3.down);
-												RaycastHit hit;
-												RaycastHit hit2;
+												RaycastHit leftHit;
+												RaycastHit rightHit;
 												Vector3 rayStart = transform.position-new Vector3(0,0.5f,0);
-												bool raycastDown = Physics.Raycast(rayStart, forwardDown, out hit2, 1f);
-												bool raycastUp = Physics.Raycast(rayStart, backwardDown, out hit, 1f);
+												bool groundRight = Physics.Raycast(rayStart, forwardDown, out rightHit, 1f);
+												bool groundLeft = Physics.Raycast(rayStart, backwardDown, out leftHit, 1f);
 												Debug.DrawRay(rayStart,Vector3.down+Vector3.left);
-												if(motor.grounded && !raycastUp && animationDirection==1){
+												if(motor.grounded && !groundLeft && animationDirection==1){
 															if(!isAtLeftEdge){
 																	atEdgeCounter=atEdgeDuration;	
 															}
@@ -1136,7 +1136,7 @@ public class ControlScript : MonoBehaviour
 												}else{
 														isAtLeftEdge=false;
 												}
-												if(motor.grounded && !raycastDown && animationDirection==0){
+												if(motor.grounded && !groundRight && animationDirection==0){
 													if(!isAtRightEdge){
 																				atEdgeCounter=atEdgeDuration;	
 														}
@@ -1157,10 +1157,10 @@ public class ControlScript : MonoBehaviour
 								Vector3 forward = transform.TransformDirection(Vector3.right);
 								Vector3 backward = transform.TransformDirection(Vector3.left);
 								Vector3 down = transform.TransformDirection(Vector3.down);
-								RaycastHit hit;
-								RaycastHit hit2;
-								bool right = Physics.Raycast(transform.position, forward, out  hit2,0.5f);
-								bool left = Physics.Raycast(transform.position, backward, out  hit,0.5f);
+								RaycastHit leftHit;
+								RaycastHit rightHit;
+								bool right = Physics.Raycast(transform.position, forward, out  rightHit,0.5f);
+								bool left = Physics.Raycast(transform.position, backward, out  leftHit,0.5f);
 								bool bottom = Physics.Raycast(transform.position, down, 1f);
 								// A bounce needs the 65-step cooldown to have run out, to not be
 								// climbing, to be airborne more than 1 unit above ground and no
@@ -1170,7 +1170,7 @@ public class ControlScript : MonoBehaviour
 																// The left wall requires falling (y < 0), while the
 																// right wall allows y < 0.2, so the two sides
 																// trigger differently.
-																if(	motor.movement.velocity.y<0f && left && animationDirection==1 && hit.transform && hit.transform.tag=="wallCollider"){
+																if(	motor.movement.velocity.y<0f && left && animationDirection==1 && leftHit.transform && leftHit.transform.tag=="wallCollider"){
 																				
 																				alreadyCollided=false;
 																				lastBounceTime=65;
@@ -1183,7 +1183,7 @@ public class ControlScript : MonoBehaviour
 																				Instantiate(hitParticleLand,new Vector3(this.transform.position.x,this.transform.position.y-0.55f,this.transform.position.z-0.3f),this.transform.rotation);
 																				animation3d.transform.eulerAngles = new Vector3(animation3d.transform.eulerAngles.x,90,animation3d.transform.eulerAngles.z);
 																}
-																if(	motor.movement.velocity.y<0.2f && right && animationDirection==0 && hit2.transform && hit2.transform.tag=="wallCollider"){
+																if(	motor.movement.velocity.y<0.2f && right && animationDirection==0 && rightHit.transform && rightHit.transform.tag=="wallCollider"){
 																				alreadyCollided=false;
 																				lastBounceTime=65;
 																				wallBouncingCounter=wallBouncingTime;
@@ -1212,7 +1212,7 @@ public class ControlScript : MonoBehaviour
 								RaycastHit hit;
 								// An up-ray hit on a "platform" within 0.5 counts as being
 								// crushed: it knocks back and deals 1 damage.
-								bool down = Physics.Raycast(transform.position, up, out hit,0.5f);
+								bool above = Physics.Raycast(transform.position, up, out hit,0.5f);
 								bool right = Physics.Raycast(transform.position, forward, 0.5f);
 								bool left = Physics.Raycast(transform.position, backward,0.5f);
 								//left and right
@@ -1246,7 +1246,7 @@ public class ControlScript : MonoBehaviour
 												motor.movement.maxGroundAcceleration=0f;
 								}
 								
-								if(down){ 
+								if(above){ 
 												if(hit.collider.CompareTag("platform")){
 																PushBack(animationDirection);
 																stats.Damage(1);

@@ -16,8 +16,8 @@ public class CreditsHud : MonoBehaviour
 
     private void Start()
     {
-        GameObject gameObject = GameObject.FindWithTag("gameControl");
-        this.gameControl = (ControlBasics) gameObject.GetComponent(typeof (ControlBasics));
+        GameObject gameControlObject = GameObject.FindWithTag("gameControl");
+        this.gameControl = (ControlBasics) gameControlObject.GetComponent(typeof (ControlBasics));
         // The full-version link is shown only in demo builds, so it is switched off otherwise.
         if (!ControlBasics.isDemoVersion)
         {

@@ -17,14 +17,14 @@ public class DestroObstacle : MonoBehaviour
         ControlBasics.PlaySound(this.hitSound);
         Object.Instantiate(this.hitParticle, base.transform.position, base.transform.rotation);
         // Assumes an object tagged Player exists in the scene.
-        GameObject obj2 = GameObject.FindWithTag("Player");
-        PlayerStats stats = (PlayerStats) obj2.GetComponent(typeof(PlayerStats));
+        GameObject player = GameObject.FindWithTag("Player");
+        PlayerStats stats = (PlayerStats) player.GetComponent(typeof(PlayerStats));
         stats.AddPoints(this.numberOfPoints);
         stats.AddPointsEnemies(this.numberOfPoints);
-        TextMesh mesh = (TextMesh) Object.Instantiate(this.pointsPopup, new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 2f), base.transform.rotation);
-        mesh.text = "+" + this.numberOfPoints;
-        mesh.rigidbody.AddForceAtPosition(-base.transform.forward * Random.Range(1, 2), base.transform.position + (base.transform.up * Random.Range(2, 6)), ForceMode.Impulse);
-        mesh.rigidbody.AddRelativeForce(new Vector3(Random.Range(-40, 40), 250f, 0f));
+        TextMesh popup = (TextMesh) Object.Instantiate(this.pointsPopup, new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 2f), base.transform.rotation);
+        popup.text = "+" + this.numberOfPoints;
+        popup.rigidbody.AddForceAtPosition(-base.transform.forward * Random.Range(1, 2), base.transform.position + (base.transform.up * Random.Range(2, 6)), ForceMode.Impulse);
+        popup.rigidbody.AddRelativeForce(new Vector3(Random.Range(-40, 40), 250f, 0f));
         Object.Destroy(base.gameObject);
     }
 

@@ -59,12 +59,12 @@ public class DestructableObject : MonoBehaviour
                 this.playerStats.AddPointsBlocks(this.numberOfPoints);
                 // Sets the player's lastBounceTime to 30.
                 this.controlScript.lastBounceTime = 30;
-                TextMesh mesh = (TextMesh) Object.Instantiate(this.pointsPopup, new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 2f), base.transform.rotation);
-                mesh.text = "+" + this.numberOfPoints;
+                TextMesh popup = (TextMesh) Object.Instantiate(this.pointsPopup, new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 2f), base.transform.rotation);
+                popup.text = "+" + this.numberOfPoints;
                 // Random.Range(1, 2) with int arguments always returns 1, so this impulse has a
                 // fixed size.
-                mesh.rigidbody.AddForceAtPosition(-base.transform.forward * Random.Range(1, 2), base.transform.position + (base.transform.up * Random.Range(2, 6)), ForceMode.Impulse);
-                mesh.rigidbody.AddRelativeForce(new Vector3(Random.Range(-40, 102), 150f, 0f));
+                popup.rigidbody.AddForceAtPosition(-base.transform.forward * Random.Range(1, 2), base.transform.position + (base.transform.up * Random.Range(2, 6)), ForceMode.Impulse);
+                popup.rigidbody.AddRelativeForce(new Vector3(Random.Range(-40, 102), 150f, 0f));
                 Object.Instantiate(this.blockExplodePrefab, new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z), base.transform.rotation);
                 ControlBasics.PlaySound(this.hitSound);
                 // Destroy only takes effect at the end of the frame, so the code below can still
@@ -75,10 +75,10 @@ public class DestructableObject : MonoBehaviour
                 {
                     Object.Destroy(this.cone);
                 }
-                Rigidbody rigidbody = (Rigidbody) Object.Instantiate(this.deadModelPrefab, base.transform.position, base.transform.rotation);
-                rigidbody.AddTorque(Vector3.up * 7f);
-                rigidbody.AddForceAtPosition(-base.transform.forward * Random.Range(1, 2), base.transform.position + (base.transform.up * Random.Range(2, 6)), ForceMode.Impulse);
-                rigidbody.AddRelativeForce(new Vector3(Random.Range(70, 132), 350f, 0f));
+                Rigidbody deadModel = (Rigidbody) Object.Instantiate(this.deadModelPrefab, base.transform.position, base.transform.rotation);
+                deadModel.AddTorque(Vector3.up * 7f);
+                deadModel.AddForceAtPosition(-base.transform.forward * Random.Range(1, 2), base.transform.position + (base.transform.up * Random.Range(2, 6)), ForceMode.Impulse);
+                deadModel.AddRelativeForce(new Vector3(Random.Range(70, 132), 350f, 0f));
                 // A plain hit ends the jump; the rocket and the hammer keep the player moving.
                 if (!this.controlScript.hasRocket && !this.controlScript.hasPowerHammer)
                 {
@@ -113,10 +113,10 @@ public class DestructableObject : MonoBehaviour
     {
         Object.Instantiate(this.blockExplodePrefab, new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z), base.transform.rotation);
         ControlBasics.PlaySound(this.hitSound);
-        Rigidbody rigidbody = (Rigidbody) Object.Instantiate(this.deadModelPrefab, base.transform.position, base.transform.rotation);
-        rigidbody.AddTorque(Vector3.up * 7f);
-        rigidbody.AddForceAtPosition(-base.transform.forward * Random.Range(1, 2), base.transform.position + (base.transform.up * Random.Range(2, 6)), ForceMode.Impulse);
-        rigidbody.AddRelativeForce(new Vector3(Random.Range(70, 132), 350f, 0f));
+        Rigidbody deadModel = (Rigidbody) Object.Instantiate(this.deadModelPrefab, base.transform.position, base.transform.rotation);
+        deadModel.AddTorque(Vector3.up * 7f);
+        deadModel.AddForceAtPosition(-base.transform.forward * Random.Range(1, 2), base.transform.position + (base.transform.up * Random.Range(2, 6)), ForceMode.Impulse);
+        deadModel.AddRelativeForce(new Vector3(Random.Range(70, 132), 350f, 0f));
         Object.Destroy(base.gameObject);
     }
 

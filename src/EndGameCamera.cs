@@ -15,8 +15,8 @@ public class EndGameCamera : MonoBehaviour
 
     private void Start()
     {
-        GameObject gameObject = GameObject.FindWithTag("gameControl");
-        this.gameControl = (ControlBasics) gameObject.GetComponent(typeof(ControlBasics));
+        GameObject gameControlObject = GameObject.FindWithTag("gameControl");
+        this.gameControl = (ControlBasics) gameControlObject.GetComponent(typeof(ControlBasics));
         ControlBasics.touchingScreen = false;
     }
 

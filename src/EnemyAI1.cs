@@ -48,21 +48,21 @@ public class EnemyAI1 : MonoBehaviour
 
     private void Update()
     {
-        RaycastHit hit;
-        RaycastHit hit2;
-        RaycastHit hit3;
-        Vector3 direction = base.transform.TransformDirection(Vector3.down + Vector3.right);
-        Vector3 vector2 = base.transform.TransformDirection(Vector3.down + Vector3.left);
-        Vector3 vector3 = base.transform.TransformDirection(Vector3.right);
-        Vector3 vector4 = base.transform.TransformDirection(Vector3.left);
-        Vector3 vector5 = base.transform.TransformDirection(Vector3.up);
+        RaycastHit rightHit;
+        RaycastHit leftHit;
+        RaycastHit topHit;
+        Vector3 downRight = base.transform.TransformDirection(Vector3.down + Vector3.right);
+        Vector3 downLeft = base.transform.TransformDirection(Vector3.down + Vector3.left);
+        Vector3 right = base.transform.TransformDirection(Vector3.right);
+        Vector3 left = base.transform.TransformDirection(Vector3.left);
+        Vector3 up = base.transform.TransformDirection(Vector3.up);
         // The diagonal rays look for ground below and ahead on each side; the side rays find walls
         // or the player.
-        this.bottomRightCollider = Physics.Raycast(base.transform.position, direction, 0.9f);
-        this.bottomLeftCollider = Physics.Raycast(base.transform.position, vector2, 0.9f);
-        this.rightCollider = Physics.Raycast(base.transform.position, vector3, out hit, 0.6f);
-        this.leftCollider = Physics.Raycast(base.transform.position, vector4, out hit2, 0.6f);
-        this.topCollider = Physics.Raycast(base.transform.position, vector5, out hit3, 1.2f);
+        this.bottomRightCollider = Physics.Raycast(base.transform.position, downRight, 0.9f);
+        this.bottomLeftCollider = Physics.Raycast(base.transform.position, downLeft, 0.9f);
+        this.rightCollider = Physics.Raycast(base.transform.position, right, out rightHit, 0.6f);
+        this.leftCollider = Physics.Raycast(base.transform.position, left, out leftHit, 0.6f);
+        this.topCollider = Physics.Raycast(base.transform.position, up, out topHit, 1.2f);
         // If there is ground on only one side, the enemy turns toward it, so it never walks off a
         // ledge.
         if ((this.bottomRightCollider && !this.bottomLeftCollider) && (this.directionToGo != 1))
@@ -76,22 +76,22 @@ public class EnemyAI1 : MonoBehaviour
             this.rotateCounter = this.rotateCounterDelay;
         }
         // A player directly above stomps it; this is checked before the side rays.
-        if (this.topCollider && (hit3.collider.tag == "Player"))
+        if (this.topCollider && (topHit.collider.tag == "Player"))
         {
             this.Die();
-            ControlScript script = (ControlScript) hit3.collider.GetComponent(typeof(ControlScript));
+            ControlScript script = (ControlScript) topHit.collider.GetComponent(typeof(ControlScript));
             script.BounceBack();
         }
         if (this.leftCollider)
         {
             // The player is hurt only if the enemy is walking toward them; any other hit on the
             // side makes the enemy turn around.
-            if ((hit2.collider.tag == "Player") && (this.directionToGo == 0))
+            if ((leftHit.collider.tag == "Player") && (this.directionToGo == 0))
             {
-                PlayerStats stats = (PlayerStats) hit2.collider.GetComponent(typeof(PlayerStats));
+                PlayerStats stats = (PlayerStats) leftHit.collider.GetComponent(typeof(PlayerStats));
                 stats.Damage(1);
-                ControlScript script2 = (ControlScript) hit2.collider.GetComponent(typeof(ControlScript));
-                script2.PushBack(0);
+                ControlScript script = (ControlScript) leftHit.collider.GetComponent(typeof(ControlScript));
+                script.PushBack(0);
                 this.directionToGo = 1;
             }
             else
@@ -105,12 +105,12 @@ public class EnemyAI1 : MonoBehaviour
         }
         if (this.rightCollider)
         {
-            if ((hit.collider.tag == "Player") && (this.directionToGo == 1))
+            if ((rightHit.collider.tag == "Player") && (this.directionToGo == 1))
             {
-                PlayerStats stats2 = (PlayerStats) hit.collider.GetComponent(typeof(PlayerStats));
-                stats2.Damage(1);
-                ControlScript script3 = (ControlScript) hit.collider.GetComponent(typeof(ControlScript));
-                script3.PushBack(1);
+                PlayerStats stats = (PlayerStats) rightHit.collider.GetComponent(typeof(PlayerStats));
+                stats.Damage(1);
+                ControlScript script = (ControlScript) rightHit.collider.GetComponent(typeof(ControlScript));
+                script.PushBack(1);
                 this.directionToGo = 0;
             }
             else
@@ -180,20 +180,20 @@ public class EnemyAI1 : MonoBehaviour
             AchievementsController.Earn("First blood");
             Object.Instantiate(this.hitParticle, new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z), base.transform.rotation);
             Object.Instantiate(this.smokeParticle, base.transform.position, base.transform.rotation);
-            GameObject obj2 = GameObject.FindWithTag("Player");
-            PlayerStats stats = (PlayerStats) obj2.GetComponent(typeof(PlayerStats));
+            GameObject player = GameObject.FindWithTag("Player");
+            PlayerStats stats = (PlayerStats) player.GetComponent(typeof(PlayerStats));
             stats.AddPoints(this.numberOfPoints);
             stats.AddPointsEnemies(this.numberOfPoints);
-            TextMesh mesh = (TextMesh) Object.Instantiate(this.pointsPopup, new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 2f), base.transform.rotation);
-            mesh.text = "+" + this.numberOfPoints;
-            mesh.rigidbody.AddForceAtPosition(-base.transform.forward * Random.Range(1, 2), base.transform.position + (base.transform.up * Random.Range(2, 6)), ForceMode.Impulse);
-            mesh.rigidbody.AddRelativeForce(new Vector3(Random.Range(-40, 40), 250f, 0f));
-            Rigidbody rigidbody = (Rigidbody) Object.Instantiate(this.deadModelPrefab, base.transform.position, base.transform.rotation);
-            rigidbody.transform.Rotate(new Vector3(0f, 180f, 180f));
-            rigidbody.AddTorque(Vector3.up * 7f);
-            rigidbody.AddForceAtPosition(-base.transform.forward * Random.Range(1, 2), base.transform.position + (base.transform.up * Random.Range(2, 6)), ForceMode.Impulse);
-            rigidbody.AddRelativeForce(new Vector3(Random.Range(-40, 102), -250f, 40f));
-            rigidbody.angularVelocity = new Vector3(0f, 0f, 270f);
+            TextMesh popup = (TextMesh) Object.Instantiate(this.pointsPopup, new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 2f), base.transform.rotation);
+            popup.text = "+" + this.numberOfPoints;
+            popup.rigidbody.AddForceAtPosition(-base.transform.forward * Random.Range(1, 2), base.transform.position + (base.transform.up * Random.Range(2, 6)), ForceMode.Impulse);
+            popup.rigidbody.AddRelativeForce(new Vector3(Random.Range(-40, 40), 250f, 0f));
+            Rigidbody deadModel = (Rigidbody) Object.Instantiate(this.deadModelPrefab, base.transform.position, base.transform.rotation);
+            deadModel.transform.Rotate(new Vector3(0f, 180f, 180f));
+            deadModel.AddTorque(Vector3.up * 7f);
+            deadModel.AddForceAtPosition(-base.transform.forward * Random.Range(1, 2), base.transform.position + (base.transform.up * Random.Range(2, 6)), ForceMode.Impulse);
+            deadModel.AddRelativeForce(new Vector3(Random.Range(-40, 102), -250f, 40f));
+            deadModel.angularVelocity = new Vector3(0f, 0f, 270f);
             Object.Destroy(base.gameObject);
             AchievementsController.Earn("I hate nature", 50);
         }

@@ -219,24 +219,24 @@ public class EnemyAI2 : MonoBehaviour {
 		pointTexts.rigidbody.AddRelativeForce(new Vector3(Random.Range(-40, 40), 250, 0));
 		
 		// Create the dead body
-		Rigidbody em;
+		Rigidbody deadModel;
 		// Destroy takes effect at the end of the frame, so the code after it still runs.
-		em = (Rigidbody)Instantiate(deadModelPrefab, this.transform.position, this.transform.rotation);
+		deadModel = (Rigidbody)Instantiate(deadModelPrefab, this.transform.position, this.transform.rotation);
 		
 		// Rotate him around a little bit
-		em.transform.Rotate(new Vector3(0, 180, 180));
+		deadModel.transform.Rotate(new Vector3(0, 180, 180));
 		
 		// Give it a twist on the Y axis
-		em.AddTorque(Vector3.up*7);
+		deadModel.AddTorque(Vector3.up*7);
 		
 		// A little push in the X axis
-		em.AddForceAtPosition(-this.transform.forward*Random.Range(1,2), this.transform.position + this.transform.up*Random.Range(2,6),ForceMode.Impulse);
+		deadModel.AddForceAtPosition(-this.transform.forward*Random.Range(1,2), this.transform.position + this.transform.up*Random.Range(2,6),ForceMode.Impulse);
 		
 		// Actually put him in the Z axis
-		em.AddRelativeForce(new Vector3(Random.Range(-40, 102), -150, 0));
+		deadModel.AddRelativeForce(new Vector3(Random.Range(-40, 102), -150, 0));
 		
 		// Twist a little bit as he falls 
-		em.angularVelocity = new Vector3(0,0,270);
+		deadModel.angularVelocity = new Vector3(0,0,270);
 		
 		// Destroys the enemy prefab
 		Destroy(gameObject);

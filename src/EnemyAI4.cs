@@ -65,19 +65,19 @@ public class EnemyAI4 : MonoBehaviour {
 
 			// Diagonal rays at 45 degrees detect floor ahead on each side; a missing floor marks a
 			// ledge.
-			Vector3 fwd = transform.TransformDirection(Vector3.down + Vector3.right);
-			Vector3 fwd2 = transform.TransformDirection(Vector3.down + Vector3.left);
-			Vector3 fwd3 = transform.TransformDirection(Vector3.right);
-			Vector3 fwd4 = transform.TransformDirection(Vector3.left);
+			Vector3 downRight = transform.TransformDirection(Vector3.down + Vector3.right);
+			Vector3 downLeft = transform.TransformDirection(Vector3.down + Vector3.left);
+			Vector3 right = transform.TransformDirection(Vector3.right);
+			Vector3 left = transform.TransformDirection(Vector3.left);
 			
-			bottomRightCollider = Physics.Raycast(this.transform.position, fwd, 0.9f);
-			bottomLeftCollider = Physics.Raycast(this.transform.position, fwd2, 0.9f);
+			bottomRightCollider = Physics.Raycast(this.transform.position, downRight, 0.9f);
+			bottomLeftCollider = Physics.Raycast(this.transform.position, downLeft, 0.9f);
 			
 			RaycastHit rightHit;
 			RaycastHit leftHit;
 			
-			rightCollider = Physics.Raycast(this.transform.position, fwd3, out rightHit, 0.9f);
-			leftCollider = Physics.Raycast(this.transform.position, fwd4, out leftHit, 0.9f);
+			rightCollider = Physics.Raycast(this.transform.position, right, out rightHit, 0.9f);
+			leftCollider = Physics.Raycast(this.transform.position, left, out leftHit, 0.9f);
 			
 			// Long colliders
 			
@@ -85,13 +85,13 @@ public class EnemyAI4 : MonoBehaviour {
 			RaycastHit rightLongHit;
 			RaycastHit leftLongHit;
 			// Rays 4.9 units long detect the player from a distance to trigger a charge.
-			rightLongCollider = Physics.Raycast(this.transform.position, fwd3, out rightLongHit, 4.9f);
-			leftLongCollider = Physics.Raycast(this.transform.position, fwd4, out leftLongHit, 4.9f);
+			rightLongCollider = Physics.Raycast(this.transform.position, right, out rightLongHit, 4.9f);
+			leftLongCollider = Physics.Raycast(this.transform.position, left, out leftLongHit, 4.9f);
 			
 			// For the top
 			RaycastHit topHit;
-			Vector3 fwd5 = transform.TransformDirection(Vector3.up);
-			topCollider = Physics.Raycast(this.transform.position, fwd5, out topHit, 1.2f);
+			Vector3 up = transform.TransformDirection(Vector3.up);
+			topCollider = Physics.Raycast(this.transform.position, up, out topHit, 1.2f);
 			
 			// Floor only on the right means a ledge on the left, so turn right and pause.
 			if(bottomRightCollider && !bottomLeftCollider) {
@@ -242,23 +242,23 @@ public class EnemyAI4 : MonoBehaviour {
 			pointTexts.rigidbody.AddRelativeForce(new Vector3(Random.Range(-40, 40), 250, 0));
 		
 			// Create the dead body
-			Rigidbody em;
-			em = (Rigidbody)Instantiate(deadModelPrefab, this.transform.position, this.transform.rotation);
+			Rigidbody deadModel;
+			deadModel = (Rigidbody)Instantiate(deadModelPrefab, this.transform.position, this.transform.rotation);
 			
 			// Rotate him around a little bit
-			em.transform.Rotate(new Vector3(0, 180, 180));
+			deadModel.transform.Rotate(new Vector3(0, 180, 180));
 			
 			// Give it a twist on the Y axis
-			em.AddTorque(Vector3.up*7);
+			deadModel.AddTorque(Vector3.up*7);
 			
 			// A little push in the X axis
-			em.AddForceAtPosition(-this.transform.forward*Random.Range(1,2), this.transform.position + this.transform.up*Random.Range(2,6),ForceMode.Impulse);
+			deadModel.AddForceAtPosition(-this.transform.forward*Random.Range(1,2), this.transform.position + this.transform.up*Random.Range(2,6),ForceMode.Impulse);
 			
 			// Actually put him in the Z axis
-			em.AddRelativeForce(new Vector3(Random.Range(-40, 102), -250, 40));
+			deadModel.AddRelativeForce(new Vector3(Random.Range(-40, 102), -250, 40));
 			
 			// Twist a little bit as he falls 
-			em.angularVelocity = new Vector3(0,0,270);
+			deadModel.angularVelocity = new Vector3(0,0,270);
 			
 			// Destroys the enemy prefab
 			Destroy(gameObject);

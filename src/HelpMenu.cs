@@ -23,8 +23,8 @@ public class HelpMenu : MonoBehaviour {
 		// Clears the shared touch flag so a touch left over from the previous scene cannot trigger
 		// a button here.
 		ControlBasics.touchingScreen = false; //Mamy pewnoœæ, ¿e ekran nie za dotkniêty po zakoñczeniu poprzedniej sceny.
-		GameObject temp = GameObject.FindWithTag ("gameControl"); //Dostêp do skrptu "gameControl"
-		gameControl = temp.GetComponent (typeof(ControlBasics)) as ControlBasics; //Zmienna gameControl wskazuje na skrypt "gameControl"
+		GameObject gameControlObject = GameObject.FindWithTag ("gameControl"); //Dostêp do skrptu "gameControl"
+		gameControl = gameControlObject.GetComponent (typeof(ControlBasics)) as ControlBasics; //Zmienna gameControl wskazuje na skrypt "gameControl"
 	}
 	
 	/// <summary>

@@ -17,11 +17,11 @@ public class IceCubePlatform : MonoBehaviour {
 	/// Inicjalizacja skryptu (wykonana tylko raz na razu).
 	/// </summary>
 	void Start () {
-		GameObject temp = GameObject.FindWithTag ("gameControl"); //Dostêp do skrptu "gameControl"
-		gameControl = temp.GetComponent (typeof(ControlBasics)) as ControlBasics;
+		GameObject gameControlObject = GameObject.FindWithTag ("gameControl"); //Dostêp do skrptu "gameControl"
+		gameControl = gameControlObject.GetComponent (typeof(ControlBasics)) as ControlBasics;
 		
-		GameObject temp2 = GameObject.FindWithTag("WaterRising");  //Dostêp do objektu typu "WaterRising".
-		water = temp2.GetComponent(typeof(WaterRising)) as WaterRising; //Zmienna water wskazuje na obiekt typu "WaterRising".
+		GameObject waterObject = GameObject.FindWithTag("WaterRising");  //Dostêp do objektu typu "WaterRising".
+		water = waterObject.GetComponent(typeof(WaterRising)) as WaterRising; //Zmienna water wskazuje na obiekt typu "WaterRising".
 		// The delay is copied once at start, so later changes on the water object are not
 		// followed.
 		waterHeight = water.transform.position.y;

@@ -18,11 +18,11 @@ public class LevelFinish : MonoBehaviour {
 	/// Inicjalizacja skryptu (wykonana tylko raz na razu).
 	/// </summary>
 	void Start () {
-		GameObject temp = GameObject.FindWithTag ("gameControl"); //Dostêp do skrptu "gameControl".
-		gameControl = temp.GetComponent(typeof(ControlBasics)) as ControlBasics;
+		GameObject gameControlObject = GameObject.FindWithTag ("gameControl"); //Dostêp do skrptu "gameControl".
+		gameControl = gameControlObject.GetComponent(typeof(ControlBasics)) as ControlBasics;
 		
-		GameObject temp2 = GameObject.FindWithTag ("Player"); //Dostêp do skrptu "Player".
-		playerStats = temp2.GetComponent(typeof(PlayerStats)) as PlayerStats;
+		GameObject playerObject = GameObject.FindWithTag ("Player"); //Dostêp do skrptu "Player".
+		playerStats = playerObject.GetComponent(typeof(PlayerStats)) as PlayerStats;
 		
 		//Animacja pingwina.
 		animation3d = transform.GetComponentInChildren(typeof(MeshAnimation)) as MeshAnimation;

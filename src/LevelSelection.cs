@@ -316,34 +316,34 @@ public class LevelSelection : MonoBehaviour
 		
 		if (Input.GetMouseButton(0))
 		{
-			float xx = Input.mousePosition.x / Screen.width;
-			float yy = Input.mousePosition.y / Screen.height;
+			float mouseX = Input.mousePosition.x / Screen.width;
+			float mouseY = Input.mousePosition.y / Screen.height;
 			
-			int episodePos;
-			episodePos = 0;
+			int rowIndex;
+			rowIndex = 0;
 			// Hit test is in viewport units (0..1). If rows overlap, the last matching holder
-			// wins; episodePos is the row index saved as MenuPos.
-			foreach(GameObject zz in levelHolders)
+			// wins; rowIndex is the row saved as MenuPos.
+			foreach(GameObject levelHolder in levelHolders)
 			{
-				if (xx>zz.transform.position.x)
+				if (mouseX>levelHolder.transform.position.x)
 				{
-					if (xx<(zz.transform.position.x+horizontalSize))
+					if (mouseX<(levelHolder.transform.position.x+horizontalSize))
 					{
-						if (yy>zz.transform.position.y)
+						if (mouseY>levelHolder.transform.position.y)
 						{
-							if (yy<(zz.transform.position.y+verticalSize))
+							if (mouseY<(levelHolder.transform.position.y+verticalSize))
 							{
-								LevelSelectionHolder clickedLevel = (LevelSelectionHolder)zz.GetComponent(typeof(LevelSelectionHolder));
+								LevelSelectionHolder clickedLevel = (LevelSelectionHolder)levelHolder.GetComponent(typeof(LevelSelectionHolder));
 								
 								selectedLevel = clickedLevel.level;
 								selectedLevelHolder = clickedLevel;
 								
-								levelPos = episodePos;
+								levelPos = rowIndex;
 							}
 						}
 					}
 				}
-				episodePos++;
+				rowIndex++;
 			}
 		}
 		

@@ -87,10 +87,10 @@ public class LevelSelectionButtons : MonoBehaviour {
 	private float startY;
 
 
-	private Vector3 startLoc1;
-	private Vector3 startLoc2;
-	private Vector3 startLoc3;
-	private Vector3 startLoc4;
+	private Vector3 gearStartLoc;
+	private Vector3 achievementsStartLoc;
+	private Vector3 arrowStartLoc;
+	private Vector3 helpStartLoc;
 
 	void Start () {
 		//find the controller object to get its script
@@ -103,10 +103,10 @@ public class LevelSelectionButtons : MonoBehaviour {
 
 		// Home positions of the four top buttons, captured once so Update can re-offset them every
 		// frame without drift.
-		startLoc1 = gearOnImage.transform.position;
-		startLoc2 = achievementsButtonImageOn.transform.position;
-		startLoc3 = arrowOnImage.transform.position;
-		startLoc4 = helpButtonImage.transform.position;
+		gearStartLoc = gearOnImage.transform.position;
+		achievementsStartLoc = achievementsButtonImageOn.transform.position;
+		arrowStartLoc = arrowOnImage.transform.position;
+		helpStartLoc = helpButtonImage.transform.position;
 	}
 	
 	void FixedUpdate () {
@@ -253,22 +253,22 @@ public class LevelSelectionButtons : MonoBehaviour {
 		// next arrows hidden they shift right instead.
 		if(!prevButtonImage.guiTexture.enabled && !prevOffButtonImage.guiTexture.enabled){
 
-			gearOnImage.transform.position = startLoc1 - positioningOffset * 4;
-			achievementsButtonImageOn.transform.position = startLoc2 - positioningOffset * 3;
-			arrowOnImage.transform.position = startLoc3 - positioningOffset * 2;
-			helpButtonImage.transform.position = startLoc4 - positioningOffset;
+			gearOnImage.transform.position = gearStartLoc - positioningOffset * 4;
+			achievementsButtonImageOn.transform.position = achievementsStartLoc - positioningOffset * 3;
+			arrowOnImage.transform.position = arrowStartLoc - positioningOffset * 2;
+			helpButtonImage.transform.position = helpStartLoc - positioningOffset;
 		}
 		else if(!nextButtonImage.guiTexture.enabled && !nextOffButtonImage.guiTexture.enabled){
-			gearOnImage.transform.position = startLoc1 + positioningOffset;
-			achievementsButtonImageOn.transform.position = startLoc2 + positioningOffset * 2;
-			arrowOnImage.transform.position = startLoc3 + positioningOffset * 3;
-			helpButtonImage.transform.position = startLoc4 + positioningOffset * 4;
+			gearOnImage.transform.position = gearStartLoc + positioningOffset;
+			achievementsButtonImageOn.transform.position = achievementsStartLoc + positioningOffset * 2;
+			arrowOnImage.transform.position = arrowStartLoc + positioningOffset * 3;
+			helpButtonImage.transform.position = helpStartLoc + positioningOffset * 4;
 		}
 		else{
-			gearOnImage.transform.position = startLoc1;
-			achievementsButtonImageOn.transform.position = startLoc2;
-			arrowOnImage.transform.position = startLoc3;
-			helpButtonImage.transform.position = startLoc4;
+			gearOnImage.transform.position = gearStartLoc;
+			achievementsButtonImageOn.transform.position = achievementsStartLoc;
+			arrowOnImage.transform.position = arrowStartLoc;
+			helpButtonImage.transform.position = helpStartLoc;
 		}
 
 		//change sound button image 

@@ -92,8 +92,8 @@ public class LevelsListCamera : MonoBehaviour
 
 		// numberOfEpisodes bounds horizontal scrolling. With no episodes it becomes 0 and the
 		// clamps pin currentEpisode to -1 then 0.
-		List<EpisodeClass> allLevels = levelsController.GetEpisodesList();
-		numberOfEpisodes = allLevels.Count;
+		List<EpisodeClass> allEpisodes = levelsController.GetEpisodesList();
+		numberOfEpisodes = allEpisodes.Count;
 
 
 		LoadLevelsByEpisode(currentEpisode);

@@ -50,9 +50,9 @@ public class OnlineScoresController : MonoBehaviour
 		client.CreateSessionController ();
 
 		// Keeps the object named "New Game Object" alive across scenes as well, when one exists.
-		GameObject a = GameObject.Find ("New Game Object");
-		if (a) {
-			DontDestroyOnLoad (a);
+		GameObject newGameObject = GameObject.Find ("New Game Object");
+		if (newGameObject) {
+			DontDestroyOnLoad (newGameObject);
 		}
 client.Timeout = 999999;
 	}

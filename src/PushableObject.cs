@@ -20,17 +20,17 @@ public class PushableObject : MonoBehaviour
         // passing over it.
         Vector3 raycastPosition = new Vector3(transform.position.x, transform.position.y - 0.5f, transform.position.z);
 
-        RaycastHit hit;
-        RaycastHit hit2;
+        RaycastHit leftHit;
+        RaycastHit rightHit;
 
-        rightCollider = Physics.Raycast(raycastPosition, right, out hit2, 1.6f);
-        leftCollider = Physics.Raycast(raycastPosition, left, out hit, 1.6f);
+        rightCollider = Physics.Raycast(raycastPosition, right, out rightHit, 1.6f);
+        leftCollider = Physics.Raycast(raycastPosition, left, out leftHit, 1.6f);
 
-        // hit is read only when its ray reported a hit; without that check the collider would be
+        // leftHit is read only when its ray reported a hit; without that check the collider would be
         // null.
-        if (leftCollider && hit.collider.tag == "Player")
+        if (leftCollider && leftHit.collider.tag == "Player")
         {
-            ControlScript theControlScript = (ControlScript)hit.collider.GetComponent(typeof(ControlScript));
+            ControlScript theControlScript = (ControlScript)leftHit.collider.GetComponent(typeof(ControlScript));
             // The grab counter is set only when the player faces the crate: direction 0 for the
             // left side, 1 for the right.
             if (theControlScript.animationDirection == 0)
@@ -61,9 +61,9 @@ public class PushableObject : MonoBehaviour
             }
         }
 
-        if (rightCollider && hit2.collider.tag == "Player")
+        if (rightCollider && rightHit.collider.tag == "Player")
         {
-            ControlScript theControlScript = (ControlScript)hit2.collider.GetComponent(typeof(ControlScript));
+            ControlScript theControlScript = (ControlScript)rightHit.collider.GetComponent(typeof(ControlScript));
             if (theControlScript.animationDirection == 1)
             {
                 theControlScript.grabbingCounter = 2.0f;

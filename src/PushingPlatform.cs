@@ -58,47 +58,47 @@ public class PushingPlatform : MonoBehaviour
 
         // The ray origins sit 3.5 units either side of the centre, so the platform edges must be
         // about that far out.
-        Vector3 raycastPosition = new Vector3(transform.position.x - 3.5f, transform.position.y - 0.5f, transform.position.z);
-        Vector3 raycastPosition2 = new Vector3(transform.position.x + 3.5f, transform.position.y - 0.5f, transform.position.z);
+        Vector3 lowerLeftPosition = new Vector3(transform.position.x - 3.5f, transform.position.y - 0.5f, transform.position.z);
+        Vector3 lowerRightPosition = new Vector3(transform.position.x + 3.5f, transform.position.y - 0.5f, transform.position.z);
 
-        RaycastHit hit;
-        RaycastHit hit2;
+        RaycastHit leftHit;
+        RaycastHit rightHit;
 
-        rightCollider = Physics.Raycast(raycastPosition2, right, out hit2, 0.4f);
-        leftCollider = Physics.Raycast(raycastPosition, left, out hit, 0.4f);
+        rightCollider = Physics.Raycast(lowerRightPosition, right, out rightHit, 0.4f);
+        leftCollider = Physics.Raycast(lowerLeftPosition, left, out leftHit, 0.4f);
 
         // Side 0 means the player touched the left edge and 1 the right; both a low row and a high
         // row of rays are checked.
-        if (leftCollider && hit.collider.tag == "Player")
+        if (leftCollider && leftHit.collider.tag == "Player")
         {
-            ControlScript theControlScript = (ControlScript)hit.collider.GetComponent(typeof(ControlScript));
+            ControlScript theControlScript = (ControlScript)leftHit.collider.GetComponent(typeof(ControlScript));
             theControlScript.PushBackPlatform(0);
         }
 
-        if (rightCollider && hit2.collider.tag == "Player")
+        if (rightCollider && rightHit.collider.tag == "Player")
         {
-            ControlScript theControlScript = (ControlScript)hit2.collider.GetComponent(typeof(ControlScript));
+            ControlScript theControlScript = (ControlScript)rightHit.collider.GetComponent(typeof(ControlScript));
             theControlScript.PushBackPlatform(1);
 
         }
 
         // A second pair of rays half a unit higher still catches the player when the lower pair
         // misses.
-        Vector3 raycastPosition4 = new Vector3(transform.position.x - 3.5f, transform.position.y + 0.5f, transform.position.z);
-        Vector3 raycastPosition5 = new Vector3(transform.position.x + 3.5f, transform.position.y + 0.5f, transform.position.z);
+        Vector3 upperLeftPosition = new Vector3(transform.position.x - 3.5f, transform.position.y + 0.5f, transform.position.z);
+        Vector3 upperRightPosition = new Vector3(transform.position.x + 3.5f, transform.position.y + 0.5f, transform.position.z);
 
-        rightCollider = Physics.Raycast(raycastPosition5, right, out hit2, 0.4f);
-        leftCollider = Physics.Raycast(raycastPosition4, left, out hit, 0.4f);
+        rightCollider = Physics.Raycast(upperRightPosition, right, out rightHit, 0.4f);
+        leftCollider = Physics.Raycast(upperLeftPosition, left, out leftHit, 0.4f);
 
-        if (leftCollider && hit.collider.tag == "Player")
+        if (leftCollider && leftHit.collider.tag == "Player")
         {
-            ControlScript theControlScript = (ControlScript)hit.collider.GetComponent(typeof(ControlScript));
+            ControlScript theControlScript = (ControlScript)leftHit.collider.GetComponent(typeof(ControlScript));
             theControlScript.PushBackPlatform(0);
         }
 
-        if (rightCollider && hit2.collider.tag == "Player")
+        if (rightCollider && rightHit.collider.tag == "Player")
         {
-            ControlScript theControlScript = (ControlScript)hit2.collider.GetComponent(typeof(ControlScript));
+            ControlScript theControlScript = (ControlScript)rightHit.collider.GetComponent(typeof(ControlScript));
             theControlScript.PushBackPlatform(1);
 
         }

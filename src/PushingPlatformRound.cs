@@ -94,44 +94,44 @@ public class PushingPlatformRound : MonoBehaviour
 
         // Edges are 0.5 units from the centre, fitting a small round body rather than the wide
         // platform's 3.5.
-        Vector3 raycastPosition = new Vector3(transform.position.x - 0.5f, transform.position.y - 0.5f, transform.position.z);
-        Vector3 raycastPosition2 = new Vector3(transform.position.x + 0.5f, transform.position.y - 0.5f, transform.position.z);
+        Vector3 lowerLeftPosition = new Vector3(transform.position.x - 0.5f, transform.position.y - 0.5f, transform.position.z);
+        Vector3 lowerRightPosition = new Vector3(transform.position.x + 0.5f, transform.position.y - 0.5f, transform.position.z);
 
-        RaycastHit hit;
-        RaycastHit hit2;
+        RaycastHit leftHit;
+        RaycastHit rightHit;
 
-        rightCollider = Physics.Raycast(raycastPosition2, right, out hit2, 0.4f);
-        leftCollider = Physics.Raycast(raycastPosition, left, out hit, 0.4f);
+        rightCollider = Physics.Raycast(lowerRightPosition, right, out rightHit, 0.4f);
+        leftCollider = Physics.Raycast(lowerLeftPosition, left, out leftHit, 0.4f);
 
-        if (leftCollider && hit.collider.tag == "Player")
+        if (leftCollider && leftHit.collider.tag == "Player")
         {
-            ControlScript theControlScript = (ControlScript)hit.collider.GetComponent(typeof(ControlScript));
+            ControlScript theControlScript = (ControlScript)leftHit.collider.GetComponent(typeof(ControlScript));
             theControlScript.PushBackPlatform(0);
         }
 
-        if (rightCollider && hit2.collider.tag == "Player")
+        if (rightCollider && rightHit.collider.tag == "Player")
         {
-            ControlScript theControlScript = (ControlScript)hit2.collider.GetComponent(typeof(ControlScript));
+            ControlScript theControlScript = (ControlScript)rightHit.collider.GetComponent(typeof(ControlScript));
             theControlScript.PushBackPlatform(1);
 
         }
 
         // The upper ray pair is checked as well, so a player above the centre line is pushed too.
-        Vector3 raycastPosition4 = new Vector3(transform.position.x - 0.5f, transform.position.y + 0.5f, transform.position.z);
-        Vector3 raycastPosition5 = new Vector3(transform.position.x + 0.5f, transform.position.y + 0.5f, transform.position.z);
+        Vector3 upperLeftPosition = new Vector3(transform.position.x - 0.5f, transform.position.y + 0.5f, transform.position.z);
+        Vector3 upperRightPosition = new Vector3(transform.position.x + 0.5f, transform.position.y + 0.5f, transform.position.z);
 
-        rightCollider = Physics.Raycast(raycastPosition5, right, out hit2, 0.4f);
-        leftCollider = Physics.Raycast(raycastPosition4, left, out hit, 0.4f);
+        rightCollider = Physics.Raycast(upperRightPosition, right, out rightHit, 0.4f);
+        leftCollider = Physics.Raycast(upperLeftPosition, left, out leftHit, 0.4f);
 
-        if (leftCollider && hit.collider.tag == "Player")
+        if (leftCollider && leftHit.collider.tag == "Player")
         {
-            ControlScript theControlScript = (ControlScript)hit.collider.GetComponent(typeof(ControlScript));
+            ControlScript theControlScript = (ControlScript)leftHit.collider.GetComponent(typeof(ControlScript));
             theControlScript.PushBackPlatform(0);
         }
 
-        if (rightCollider && hit2.collider.tag == "Player")
+        if (rightCollider && rightHit.collider.tag == "Player")
         {
-            ControlScript theControlScript = (ControlScript)hit2.collider.GetComponent(typeof(ControlScript));
+            ControlScript theControlScript = (ControlScript)rightHit.collider.GetComponent(typeof(ControlScript));
             theControlScript.PushBackPlatform(1);
 
         }

@@ -83,8 +83,8 @@ public class WaterRising : MonoBehaviour {
 				isPlayerSplashed = true;
 			}
 			//splash the player
-			PlayerStats pStates = (PlayerStats)other.GetComponent(typeof(PlayerStats));
-			pStates.Die();
+			PlayerStats pStats = (PlayerStats)other.GetComponent(typeof(PlayerStats));
+			pStats.Die();
 		}
 	}
 }
