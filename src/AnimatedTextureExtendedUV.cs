@@ -23,10 +23,10 @@ public class AnimatedTextureExtendedUV : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Meant to be called once per frame; one frame advances when the accumulated fps2 times time
+	/// Meant to be called once per frame; one frame advances when the accumulated fps times time
 	/// reaches 1, so it is not called again after Start here.
 	/// </summary>
-	public void SetSpriteAnimation (int colCount, int rowCount, int rowNumber, int colNumber, int totalCells, float fps2)
+	public void SetSpriteAnimation (int colCount, int rowCount, int rowNumber, int colNumber, int totalCells, float fps)
 	{
 		int index = lastIndex;
 		// totalCells must not be zero.
@@ -43,7 +43,7 @@ public class AnimatedTextureExtendedUV : MonoBehaviour
 		renderer.material.SetTextureOffset ("_MainTex", offset);
 		renderer.material.SetTextureScale ("_MainTex", size);
 
-		timePassed += Time.deltaTime * fps2;
+		timePassed += Time.deltaTime * fps;
 
 		if (timePassed >= 1.0f) {
 			timePassed = 0f;

@@ -122,14 +122,14 @@ public class LevelFinish : MonoBehaviour {
 			// Counted after this run's score is stored, so the run that reaches a threshold counts.
 			// Gold star thresholds are checked separately, so reaching 30 also grants the 10 and
 			// 20 achievements.
-			int tempGold = LevelsController.CountGoldStars();
-			if(tempGold>=10){
+			int goldStars = LevelsController.CountGoldStars();
+			if(goldStars>=10){
 				AchievementsController.Earn("10 gold scores");
 			}
-			if(tempGold>=20){
+			if(goldStars>=20){
 				AchievementsController.Earn("20 gold scores");
 			}
-			if(tempGold>=30){
+			if(goldStars>=30){
 				AchievementsController.Earn("30 gold scores");
 			}
 		}

@@ -26,9 +26,9 @@ public class LevelsList : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		cameraStartPosY=transform.position.y;
-		GameObject levelsController = GameObject.FindWithTag ("LevelsController");
-		LevelsController levelsControlObject = (LevelsController)levelsController.GetComponent (typeof (LevelsController));
-		levels=levelsControlObject.GetLevelsListByEpisode(ControlBasics.episodeName);
+		GameObject levelsControlObject = GameObject.FindWithTag ("LevelsController");
+		LevelsController levelsController = (LevelsController)levelsControlObject.GetComponent (typeof (LevelsController));
+		levels=levelsController.GetLevelsListByEpisode(ControlBasics.episodeName);
 		GameObject gameControlObject = GameObject.FindWithTag ("gameControl");
 		gameControl = (ControlBasics)gameControlObject.GetComponent (typeof (ControlBasics));
 		// Both the current and target scroll values start from the saved position, so the list

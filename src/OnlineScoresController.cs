@@ -207,11 +207,11 @@ client.Timeout = 999999;
 		// Expects a ScoreloopSettings object in the scene; without one the next line throws.
 		settings = (ScoreloopSettings)FindObjectOfType (typeof(ScoreloopSettings));
 		settings.saveText.enabled = false;
-		var udc = client.CreateUserController ();
-		udc.UserLoaded += UserController_UserLoaded;
-		udc.RequestCancelled += RequestController_RequestCancelled;
-		udc.RequestFailed += RequestController_RequestFailed;
-		udc.Load (UserLoadScope.CachedElseLoad);
+		var userController = client.CreateUserController ();
+		userController.UserLoaded += UserController_UserLoaded;
+		userController.RequestCancelled += RequestController_RequestCancelled;
+		userController.RequestFailed += RequestController_RequestFailed;
+		userController.Load (UserLoadScope.CachedElseLoad);
 	}
 
 	/// <summary>
