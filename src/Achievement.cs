@@ -48,9 +48,9 @@ public class AchievementsModel
 				// A missing attribute gives null rather than an empty string.
 				string name = reader.GetAttribute ("name");
 				string desc = reader.GetAttribute ("desc");
-				string _openFeintID = reader.GetAttribute ("openFeintID");
+				string openFeintID = reader.GetAttribute ("openFeintID");
 				// Adds to the existing list, so loading twice without Clear duplicates entries.
-				achievementsList.Add (new Achievement (name, desc, _openFeintID));
+				achievementsList.Add (new Achievement (name, desc, openFeintID));
 			}
 		} 
 		reader.Close ();
